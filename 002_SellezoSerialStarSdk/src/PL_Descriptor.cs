@@ -1,0 +1,41 @@
+using System;
+
+namespace Sellezo.SerialStarSdk
+{
+    /// <summary>
+    /// Implements an utility class for RF output power level values.
+    /// </summary>
+    public abstract class PL_Descriptor : IPlDescriptor
+    {
+        /// <summary>
+        /// Rows of output power (dbm) and the setting code (tbi) sent for it.
+        /// </summary>
+        readonly TxPowerDescriptor[] _txPowerDescriptor;
+
+        protected PL_Descriptor(TxPowerDescriptor[] t)
+        {
+            this._txPowerDescriptor = t;
+        }
+
+        public TxPowerDescriptor[] Table { get { return _txPowerDescriptor; } }
+
+        /// <summary>
+        /// A value is valid only if it equals some row's tbi. The dbm column is not checked.
+        /// </summary>
+        public bool WithinRange(int value)
+        {
+            Predicate<TxPowerDescriptor> p = (x) => x.tbi == value;
+            return Array.Exists(_txPowerDescriptor, p);
+        }
+    }
+
+    public class PL_Descriptor_TelvaNix_868_20 : PL_Descriptor
+    {
+        public PL_Descriptor_TelvaNix_868_20() : base(TxPowerStaticLibraryTelvaNix868.TelvaNix_868_20) { }
+    }
+
+    public class PL_Descriptor_TelvaNix_868_30 : PL_Descriptor
+    {
+        public PL_Descriptor_TelvaNix_868_30() : base(TxPowerStaticLibraryTelvaNix868.TelvaNix_868_30) { }
+    }
+}

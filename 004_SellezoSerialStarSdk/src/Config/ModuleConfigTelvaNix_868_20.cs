@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Sellezo.SerialStarSdk.Constraints;
+
+namespace Sellezo.SerialStarSdk.Config
+{
+    public sealed class ModuleConfigTelvaNix_868_20 : ModuleConfig  
+    {
+        internal ModuleConfigTelvaNix_868_20(Firmware firmware): base(firmware)
+        {
+            // This runs after the base constructor, so PlDescriptor is still null while FillItems
+            // runs.
+            PlDescriptor = new PL_Descriptor_TelvaNix_868_20();
+        }
+
+        protected override ReadOnlyDictionary<string, IAtConfigParameter> FillItems()
+        {
+            var dictionary = new Dictionary<string, IAtConfigParameter>();
+
+            // B1 and the PL helper group are left out on this board.
+            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.PlHelpers && x.Mnemonic != "B1"))
+            {
+                dictionary.Add(kvp.Mnemonic, new AtConfigParameter(kvp.Mnemonic));
+            }
+
+            (dictionary["PL"] as AtConfigParameter).SetConstraint(new Pl20Range(), 31);
+
+            // Boards below v3_00 get the older constraints. Because FwVersionId defaults to 0 on
+            // 191016 files, those files take this path.
+            if ((int)Firmware.FwVersion < (int)FwVersionId.v3_00)
+            {
+                DownCompatibilities(dictionary);
+            }
+
+            return new ReadOnlyDictionary<string, IAtConfigParameter>(dictionary);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Sellezo.SerialStarSdk.Constraints;
+
+namespace Sellezo.SerialStarSdk.Config
+{
+    public sealed class ModuleConfigTelvaNix_868_30 : ModuleConfig
+    {
+        internal ModuleConfigTelvaNix_868_30(Firmware firmware) : base(firmware)
+        {
+            PlDescriptor = new PL_Descriptor_TelvaNix_868_30();
+        }
+
+        protected override ReadOnlyDictionary<string, IAtConfigParameter> FillItems()
+        {
+            var dictionary = new Dictionary<string, IAtConfigParameter>();
+
+            // Every parameter except the PL helpers is included, B1 among them.
+            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.PlHelpers))
+            {
+                dictionary.Add(kvp.Mnemonic, new AtConfigParameter(kvp.Mnemonic));
+            }
+
+            (dictionary["B1"] as AtConfigParameter).SetConstraint(dictionary["B0"].ValueRange, 0);
+            (dictionary["PL"] as AtConfigParameter).SetConstraint(new Pl30Range(), 193);
+
+            // The B1 constraint is set above, before this call, so for old firmware
+            // DownCompatibilities overrides it along with B0.
+            if ((int)Firmware.FwVersion < (int)FwVersionId.v3_00)
+            {
+                DownCompatibilities(dictionary);
+            }
+
+            return new ReadOnlyDictionary<string, IAtConfigParameter>(dictionary);
+        }
+    }
+}

@@ -1,0 +1,35 @@
+namespace Sellezo.SerialStarSdk.Uart
+{
+    /// <summary>
+    /// Keeps the last, minimum, maximum and count of the RSSI values passed in.
+    /// </summary>
+    public class RssiMeter
+    {
+        const int MINIMUM = 0;
+
+        public int Last { get; private set; }
+        public int Min { get; private set; }
+        public int Max { get; private set; }
+        public int Count { get; private set; }
+
+        public void Clear()
+        {
+            Min = MINIMUM;
+            Max = MINIMUM;
+            Last = MINIMUM;
+            Count = 0;
+        }
+
+        /// <summary>
+        /// Min and Max start at 0 after Clear, not at the first value, so with all-positive input
+        /// Min stays 0.
+        /// </summary>
+        public void Update(int value)
+        {
+            Count++;
+            Last = value;
+            if (Max < Last) Max = Last;
+            if (Min > Last) Min = Last;
+        }
+    }
+}
