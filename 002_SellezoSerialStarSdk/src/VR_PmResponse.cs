@@ -35,7 +35,7 @@ namespace Sellezo.SerialStarSdk
         public byte Version { get; }
         public byte[] PackagedBuildTime { get; }
 
-        public static VR_PmResponse Parse(byte[] data, int offset)
+        public static VR_PmResponse Parse(byte[] data, int offset = 0)
         {
             if (data == null)
                 throw new ArgumentNullException("data");

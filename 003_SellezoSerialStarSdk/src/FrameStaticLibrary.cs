@@ -74,7 +74,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x07_AtSetRequestQueue,
+                        FrameTypeId.P0x07_TxAt,
 
                         new FrameLibraryItem
                         {
@@ -84,7 +84,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x08_AtSetRequest,
+                        FrameTypeId.P0x08_TxAt,
 
                         new FrameLibraryItem
                         {
@@ -94,7 +94,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x09_AtSetCommit,
+                        FrameTypeId.P0x09_TxAt,
 
                         new FrameLibraryItem
                         {
@@ -104,7 +104,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x0F_TxDataNa,
+                        FrameTypeId.P0x0F_TxData,
 
                         new FrameLibraryItem
                         {
@@ -124,7 +124,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x17_AtSetRequest,
+                        FrameTypeId.P0x17_TxAtRem,
 
                         new FrameLibraryItem
                         {
@@ -174,7 +174,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x87_AtApplyState,
+                        FrameTypeId.P0x87_RxAt,
 
                         new FrameLibraryItem
                         {
@@ -184,7 +184,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x88_AtPending,
+                        FrameTypeId.P0x88_RxAt,
 
                         new FrameLibraryItem
                         {
@@ -194,7 +194,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x89_AtQueueState,
+                        FrameTypeId.P0x89_RxAt,
 
                         new FrameLibraryItem
                         {
@@ -204,7 +204,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x8A_ModemStatus,
+                        FrameTypeId.P0x8A_Reboot,
 
                         new FrameLibraryItem
                         {
@@ -214,7 +214,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x8B_TransmitStatus,
+                        FrameTypeId.P0x8B_AkNear,
 
                         new FrameLibraryItem
                         {
@@ -224,7 +224,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x8C_DeliveryConfirm,
+                        FrameTypeId.P0x8C_AkFar,
 
                         new FrameLibraryItem
                         {
@@ -254,7 +254,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x97_AtRespond,
+                        FrameTypeId.P0x97_RxAtRem,
 
                         new FrameLibraryItem
                         {
@@ -264,7 +264,7 @@ namespace Sellezo.SerialStarSdk
                         }
                     },
                     {
-                        FrameTypeId.P0x98_AtRespond,
+                        FrameTypeId.P0x98_RxAtRem,
 
                         new FrameLibraryItem
                         {

@@ -37,6 +37,12 @@ namespace Sellezo.SerialStarSdk {
         int? ParamValue { get; }
     }
 
+    /// <summary>
+    /// An AT response frame: the parameter with the status of the command.
+    /// </summary>
+    public interface IPacketAtParameterResponse : IPacketAtParameter, IPacketAtStatus {
+    }
+
     public interface IPacketAtStatus {
         StatusAtCommand Status { get; }
     }

@@ -57,8 +57,8 @@ namespace Sellezo.SerialStarSdk
 
 
 
-        public P0x07(Byte fid, String mnemonic, Int32? paramValue, Int32 packLength)
-            :this(FrameTypeId.P0x07_AtSetRequestQueue, fid, mnemonic, paramValue, packLength)
+        public P0x07(Byte fid, String mnemonic, Int32? paramValue = null, Int32 packLength = 0)
+            :this(FrameTypeId.P0x07_TxAt, fid, mnemonic, paramValue, packLength)
         {    
         }
 
@@ -142,9 +142,9 @@ namespace Sellezo.SerialStarSdk
         {
             switch (ft)
             {
-                case FrameTypeId.P0x07_AtSetRequestQueue:
-                case FrameTypeId.P0x08_AtSetRequest:
-                case FrameTypeId.P0x09_AtSetCommit:
+                case FrameTypeId.P0x07_TxAt:
+                case FrameTypeId.P0x08_TxAt:
+                case FrameTypeId.P0x09_TxAt:
                     break;
 
                 default:

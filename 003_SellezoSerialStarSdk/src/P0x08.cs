@@ -19,7 +19,7 @@ namespace Sellezo.SerialStarSdk
 
 
         public P0x08(Byte fid, String mnemonic, Int32? paramValue, Int32 packLength)
-            : base(FrameTypeId.P0x08_AtSetRequest, fid, mnemonic, paramValue, packLength)
+            : base(FrameTypeId.P0x08_TxAt, fid, mnemonic, paramValue, packLength)
         {
         }
     }

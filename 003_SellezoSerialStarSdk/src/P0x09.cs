@@ -23,7 +23,7 @@ namespace Sellezo.SerialStarSdk
         /// packLength must be 0 to 4 when paramValue is set, otherwise Serialize throws.
         /// </summary>
         public P0x09(Byte fid, String mnemonic, Int32? paramValue, Int32 packLength)
-            :base(FrameTypeId.P0x09_AtSetCommit, fid, mnemonic, paramValue, packLength)
+            :base(FrameTypeId.P0x09_TxAt, fid, mnemonic, paramValue, packLength)
         {
         }
     }

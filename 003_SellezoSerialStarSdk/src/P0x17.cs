@@ -33,7 +33,7 @@ namespace Sellezo.SerialStarSdk {
         /// <summary>
         /// Default constructor of the P0x17 class<br/>
         /// </summary>
-        public P0x17(byte fid, ushort did, RfOptionsAt opt, string mnemonic, int? paramValue, int packLength)
+        public P0x17(byte fid, ushort did, RfOptionsAt opt, string mnemonic, int? paramValue = null, int packLength = 0)
             : base(FrameTypeId.P0x17_TxAtRem, fid, did) {
             // An empty mnemonic is rejected as well as a null one, and it raises
             // ArgumentNullException in both cases.

@@ -19,7 +19,7 @@ namespace Sellezo.SerialStarSdk
 
 
         public P0x88(Byte fid, String mnemonic, Int32? paramValue, Int32 packLength, StatusAtCommand status, Byte[] superValue = null)
-            : base(FrameTypeId.P0x88_AtPending, fid, mnemonic, paramValue, packLength, status, superValue)
+            : base(FrameTypeId.P0x88_RxAt, fid, mnemonic, paramValue, packLength, status, superValue)
         {
         }
     }

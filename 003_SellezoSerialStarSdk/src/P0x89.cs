@@ -19,7 +19,7 @@ namespace Sellezo.SerialStarSdk
 
 
         public P0x89(Byte fid, String mnemonic, Int32? paramValue, Int32 packLength, StatusAtCommand status, Byte[] superValue = null)
-            : base(FrameTypeId.P0x89_AtQueueState, fid, mnemonic, paramValue, packLength, status, superValue)
+            : base(FrameTypeId.P0x89_RxAt, fid, mnemonic, paramValue, packLength, status, superValue)
         {
         }
     }

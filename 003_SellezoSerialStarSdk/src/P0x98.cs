@@ -106,7 +106,7 @@ namespace Sellezo.SerialStarSdk
 
 
         public P0x98(UInt16 sid, Byte rssi, RfOptions options, Byte fid, UInt16 hop, String mnemonic, StatusAtCommand status, Int32? paramValue, Int32 packLength, Byte[] superValue = null)
-            : base(FrameTypeId.P0x98_AtRespond, sid, rssi, options, mnemonic, status, paramValue, packLength, superValue)
+            : base(FrameTypeId.P0x98_RxAtRem, sid, rssi, options, mnemonic, status, paramValue, packLength, superValue)
         {
             Fid = fid;
             Hop = hop;

@@ -28,7 +28,7 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         public static Firmware FromIDs(FwBoardId boardId, FwVersionId verId)
         {
-            return new Firmware(boardId, verId, FwProjectId.SerialStar_868, FwTagId.TELVANIX_Tag_1_2, BuildTimeStamp.ZERO_DATE, FwRoleId.Modem);
+            return new Firmware(boardId, verId, FwProjectId.SerialStar868, FwTagId.TelvaNix_Tag_1_2, BuildTimeStamp.ZERO_DATE, FwRoleId.Modem);
         }
 
         internal static Firmware FromDictionary(Dictionary<string, string> dic)
@@ -52,7 +52,7 @@ namespace Sellezo.SerialStarSdk
                 ParseBoardId(dic[XATTR_TARGET]),
                 default(FwVersionId),
                 ParseProjectId(dic[XATTR_PROJCT]),
-                FwTagId.TELVANIX_Tag_1_2,
+                FwTagId.TelvaNix_Tag_1_2,
                 BuildTimeStamp.ZERO_DATE,
                 ParseRoleId(dic[XATTR_DEVBTP]));
         }
@@ -101,8 +101,8 @@ namespace Sellezo.SerialStarSdk
         /// Any board other than the two known ones throws, so ToDictionary and the exception
         /// message fail for such boards.
         /// </summary>
-        public string ModuleAsText => BoardId == FwBoardId.TelvaNix_868_V30
-            ? TELVANIX_868_30 : BoardId == FwBoardId.TelvaNix_868_V20
+        public string ModuleAsText => BoardId == FwBoardId.TelvaNix868_30
+            ? TELVANIX_868_30 : BoardId == FwBoardId.TelvaNix868_20
             ? TELVANIX_868_20
             : throw new ArgumentOutOfRangeException("vr.TargetModule", "Unknown Module ID");
 
@@ -161,9 +161,9 @@ namespace Sellezo.SerialStarSdk
             switch (text)
             {
                 case TELVANIX_868_30:
-                    return FwBoardId.TelvaNix_868_V30;
+                    return FwBoardId.TelvaNix868_30;
                 case TELVANIX_868_20:
-                    return FwBoardId.TelvaNix_868_V20;
+                    return FwBoardId.TelvaNix868_20;
                 default: 
                     throw new ArgumentOutOfRangeException("vr.TargetModule", "Unknown Module name");
             }
@@ -184,7 +184,7 @@ namespace Sellezo.SerialStarSdk
             switch (text)
             {
                 case PROJECT_NAME:
-                    return FwProjectId.SerialStar_868;
+                    return FwProjectId.SerialStar868;
                 default:
                     throw new ArgumentOutOfRangeException("vr.Project", "Unknown Project name");
             }
@@ -198,7 +198,7 @@ namespace Sellezo.SerialStarSdk
             switch (b)
             {
                 case 0x53:
-                    return FwProjectId.SerialStar_868;
+                    return FwProjectId.SerialStar868;
                 default:
                     throw new ArgumentOutOfRangeException("vr.Project", "Unknown Project ID");
             }
@@ -238,7 +238,7 @@ namespace Sellezo.SerialStarSdk
             switch (text)
             {
                 case TAG_BOARD_NAME:
-                    return FwTagId.TELVANIX_Tag_1_2;
+                    return FwTagId.TelvaNix_Tag_1_2;
                 default:
                     throw new ArgumentOutOfRangeException("TagId name", "Unknown TagBoard ID");
             }

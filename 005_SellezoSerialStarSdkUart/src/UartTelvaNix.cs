@@ -188,7 +188,7 @@ namespace Sellezo.SerialStarSdk.Uart
             _cmWaitHandle = new ModuleResponseWaiter<string>();
             _cmSplitter = new RxSplitterCm(OnResponse);
             _pmWaitHandle = new ModuleResponseWaiter<IPacket>();
-            _pmSplitter = new RxSplitterPm(OnResponse, canDecodeEsc: false);
+            _pmSplitter = new RxSplitterPm(OnResponse, enableEscDecoder: false);
             _closeSemaphor = new ManualResetEvent(false);
             InteractiveMode = UartMode.Unknown;
         }
@@ -355,11 +355,11 @@ namespace Sellezo.SerialStarSdk.Uart
                     if ((frame as ILocalAcknowledge).IsLocalAck(_pmWaitHandle.Request))
                     {
                         _pmWaitHandle.LocalAcknowledge = frame;
-                        if ((frame as IPacketAtStatus).Status != StatusAtCommand.Done)
+                        if ((frame as IPacketAtStatus).Status != StatusAtCommand.Ok)
                             _pmWaitHandle.Set(null);
                     }
                 }
-                else if ((frame is IRemoteAcknowledge) && (_pmWaitHandle.Request is IRfOptions) && ((_pmWaitHandle.Request as IRfOptions).Options.HasFlag(RfOptions.ResponseDisabled) == false))
+                else if ((frame is IRemoteAcknowledge) && (_pmWaitHandle.Request is IRfOptions) && ((_pmWaitHandle.Request as IRfOptions).Options.HasFlag(RfOptions.DisabledAcknowledge) == false))
                 {
                     // A matching remote acknowledge does not end the wait; only an IResponse does.
                     if ((frame as IRemoteAcknowledge).IsRemoteAck(_pmWaitHandle.Request))
@@ -423,7 +423,7 @@ namespace Sellezo.SerialStarSdk.Uart
                         if (_pmWaitHandle.LocalAcknowledge != null)
                         {
                             var ias = _pmWaitHandle.LocalAcknowledge as IPacketAtStatus;
-                            if (ias.Status != StatusAtCommand.Done)
+                            if (ias.Status != StatusAtCommand.Ok)
                             {
                                 throw new ResponseStatusException(string.Format(
                                     "Local status for {0} is {1}."
@@ -442,7 +442,7 @@ namespace Sellezo.SerialStarSdk.Uart
                     if (_pmWaitHandle.Response is IPacketAtParameterResponse)
                     {
                         var pps = _pmWaitHandle.Response as IPacketAtParameterResponse;
-                        if (pps.Status != StatusAtCommand.Done)
+                        if (pps.Status != StatusAtCommand.Ok)
                         {
                             throw new ResponseStatusException(string.Format(
                                 "Response status for {0} is {1}."
@@ -572,7 +572,7 @@ namespace Sellezo.SerialStarSdk.Uart
             }
 
             // Only commands whose ability is exactly Read are readable here.
-            if (at.Ability != Supervice.Read)
+            if (at.Ability != Supervice.ReadOnly)
             {
                 throw new InvalidOperationException("Command " + at.Mnemonic + " is not readable.");
             }
@@ -609,7 +609,7 @@ namespace Sellezo.SerialStarSdk.Uart
             {
                 ThrowWrongModeCall();
             }
-            if (at.Ability == Supervice.Read)
+            if (at.Ability == Supervice.ReadOnly)
             {
                 throw new InvalidOperationException("Command " + at.Mnemonic + " is read only.");
             }
@@ -708,7 +708,7 @@ namespace Sellezo.SerialStarSdk.Uart
             catch (ResponseStatusException)
             {
                 result = Firmware.FromIDs(
-                    (b1Cmd.ParamValue == 1 ? FwBoardId.Xbee_ESP : FwBoardId.Xbee_PRO)
+                    (b1Cmd.ParamValue == 1 ? FwBoardId.TelvaNix868_20 : FwBoardId.TelvaNix868_30)
                     , FwVersionId.Unknown
                 );
             }
@@ -816,7 +816,7 @@ namespace Sellezo.SerialStarSdk.Uart
                 s = "AT" + at.Mnemonic + TX_NEWLINE;
             }
 
-            if ((at is IAtConfigParameter) || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.ReadWrite))
+            if ((at is IAtConfigParameter) || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.WriteOnlyOkConfirm))
             {
                 SendRequestAndWaitResponse(s, at.Mnemonic, at.RxTimeout);
                 if (!IsCancellationRequested)
@@ -829,7 +829,7 @@ namespace Sellezo.SerialStarSdk.Uart
                     }
                 }
             }
-            else if ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.ReadWrite))
+            else if ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.WriteOnlyOkConfirm))
             {
                 Write(s);
                 return;
@@ -850,7 +850,7 @@ namespace Sellezo.SerialStarSdk.Uart
             if (!IsCancellationRequested)
             {
                 var rsp = _pmWaitHandle.Response as IPacketAtParameterResponse;
-                if (rsp.Status != StatusAtCommand.Done)
+                if (rsp.Status != StatusAtCommand.Ok)
                 {
                     throw new ResposneFormatException(
                         string.Format(
@@ -896,13 +896,13 @@ namespace Sellezo.SerialStarSdk.Uart
                 request = new P0x07(Fider.Next, at.Mnemonic);
             }
 
-            if ((at is IAtConfigParameter) || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.ReadWrite))
+            if ((at is IAtConfigParameter) || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.WriteOnlyOkConfirm))
             {
                 SendRequestAndWaitResponse(request, at.RxTimeout);
                 if (!IsCancellationRequested)
                 {
                     var rsp = _pmWaitHandle.Response as IPacketAtParameterResponse;
-                    if (rsp.Status != StatusAtCommand.Done)
+                    if (rsp.Status != StatusAtCommand.Ok)
                     {
                         throw new ResposneFormatException(
                             string.Format(
@@ -913,7 +913,7 @@ namespace Sellezo.SerialStarSdk.Uart
                     }
                 }
             }
-            else if ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.ReadWrite))
+            else if ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.WriteOnlyOkConfirm))
             {
                 Write(request.Serialize());
             }
@@ -988,14 +988,14 @@ namespace Sellezo.SerialStarSdk.Uart
 
             // With responses disabled, nothing will come back, so the request is sent without
             // waiting, except for read-write supervised commands, which still wait.
-            bool rspd = ra.OptionsAt.HasFlag(RfOptionsAt.ResponseDisabled);
-            if (!rspd || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.ReadWrite))
+            bool rspd = ra.OptionsAt.HasFlag(RfOptionsAt.DisabledAcknowledge);
+            if (!rspd || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.WriteOnlyOkConfirm))
             {
                 SendRequestAndWaitResponse(request, ra.TimeoutMs);
                 if (!IsCancellationRequested)
                 {
                     var prsp = _pmWaitHandle.Response as IPacketAtParameterResponse;
-                    if (prsp.Status != StatusAtCommand.Done)
+                    if (prsp.Status != StatusAtCommand.Ok)
                     {
                         throw new ResposneFormatException(
                             string.Format(
@@ -1006,7 +1006,7 @@ namespace Sellezo.SerialStarSdk.Uart
                     }
                 }
             }
-            else if (rspd || ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.ReadWrite)))
+            else if (rspd || ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.WriteOnlyOkConfirm)))
             {
                 Write(request.Serialize());
                 return;

@@ -17,9 +17,9 @@ namespace Sellezo.SerialStarSdk.Config
         /// <summary>
         /// Both defaults are built fresh on every read, so callers never share one instance.
         /// </summary>
-        public static IModuleConfig Defualt_TelvaNix868_20 => FromBoardId(FwBoardId.TelvaNix_868_V20, FwVersionId.v3_00);
+        public static IModuleConfig Defualt_TelvaNix868_20 => FromBoardId(FwBoardId.TelvaNix868_20, FwVersionId.Build30);
 
-        public static IModuleConfig Defualt_TelvaNix868_30 => FromBoardId(FwBoardId.TelvaNix_868_V30, FwVersionId.v3_00);
+        public static IModuleConfig Defualt_TelvaNix868_30 => FromBoardId(FwBoardId.TelvaNix868_30, FwVersionId.Build30);
 
         /// <summary>
         /// Called from the base constructor after Firmware is set, so overrides may read Firmware
@@ -54,7 +54,7 @@ namespace Sellezo.SerialStarSdk.Config
 
             foreach (KeyValuePair<string, IAtConfigParameter> kvp in Items)
             {
-                if (kvp.Value.Group == GroupName.Pinout)
+                if (kvp.Value.Group == GroupName.PinIoControl)
                 {
                     subItems.Add(kvp.Key, kvp.Value);
                 }
@@ -88,7 +88,7 @@ namespace Sellezo.SerialStarSdk.Config
         {
             foreach (var parameter in Items.Values)
             {
-                if (parameter.Group == GroupName.Pinout && (parameter.ParamValue > 1))
+                if (parameter.Group == GroupName.PinIoControl && (parameter.ParamValue > 1))
                 {
                     parameter.ParamValue = 0;
                 }
@@ -209,10 +209,10 @@ namespace Sellezo.SerialStarSdk.Config
         {
             switch (firmware.BoardId)
             {
-                case FwBoardId.TelvaNix_868_V20:
+                case FwBoardId.TelvaNix868_20:
                     return new ModuleConfigTelvaNix_868_20(firmware);
 
-                case FwBoardId.TelvaNix_868_V30:
+                case FwBoardId.TelvaNix868_30:
                     return new ModuleConfigTelvaNix_868_30(firmware);
 
                 default:

@@ -18,17 +18,17 @@ namespace Sellezo.SerialStarSdk.Config
         {
             var dictionary = new Dictionary<string, IAtConfigParameter>();
 
-            // B1 and the PL helper group are left out on this board.
-            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.PlHelpers && x.Mnemonic != "B1"))
+            // B1 and the supervised group are left out on this board.
+            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.Supervised && x.Mnemonic != "B1"))
             {
                 dictionary.Add(kvp.Mnemonic, new AtConfigParameter(kvp.Mnemonic));
             }
 
             (dictionary["PL"] as AtConfigParameter).SetConstraint(new Pl20Range(), 31);
 
-            // Boards below v3_00 get the older constraints. Because FwVersionId defaults to 0 on
+            // Boards below Build30 get the older constraints. Because FwVersionId defaults to 0 on
             // 191016 files, those files take this path.
-            if ((int)Firmware.FwVersion < (int)FwVersionId.v3_00)
+            if ((int)Firmware.FwVersion < (int)FwVersionId.Build30)
             {
                 DownCompatibilities(dictionary);
             }

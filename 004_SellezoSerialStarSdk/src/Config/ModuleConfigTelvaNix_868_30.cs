@@ -16,8 +16,8 @@ namespace Sellezo.SerialStarSdk.Config
         {
             var dictionary = new Dictionary<string, IAtConfigParameter>();
 
-            // Every parameter except the PL helpers is included, B1 among them.
-            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.PlHelpers))
+            // Every parameter except the supervised ones is included, B1 among them.
+            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.Supervised))
             {
                 dictionary.Add(kvp.Mnemonic, new AtConfigParameter(kvp.Mnemonic));
             }
@@ -27,7 +27,7 @@ namespace Sellezo.SerialStarSdk.Config
 
             // The B1 constraint is set above, before this call, so for old firmware
             // DownCompatibilities overrides it along with B0.
-            if ((int)Firmware.FwVersion < (int)FwVersionId.v3_00)
+            if ((int)Firmware.FwVersion < (int)FwVersionId.Build30)
             {
                 DownCompatibilities(dictionary);
             }

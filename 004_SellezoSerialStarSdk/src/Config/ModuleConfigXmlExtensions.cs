@@ -61,7 +61,7 @@ namespace Sellezo.SerialStarSdk.Config
 		/// Expects the layout Write produces. A missing group or mnemonic element causes a null
 		/// reference, and any text other than plain digits makes int.Parse throw.
 		/// </summary>
-		internal static void LoadItems(IModuleConfig moduleConfig, XDocument xdoc)
+		internal static void LoadItems(this IModuleConfig moduleConfig, XDocument xdoc)
 		{
 			foreach (var items in moduleConfig.Items.GroupBy(x => x.Value.Group))
 			{

@@ -74,9 +74,9 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 
 			// On the TelvaNix868 board, pin 15 is fixed as not available and B1 is never read, so ats
 			// does not need to contain B1.
-			if (boardId == FwBoardId.TelvaNix868)
+			if (boardId == FwBoardId.TelvaNix868_20)
 			{
-				PIN_15 = new PinNotCfgurable(PIN_NUMBER_15, PinMode.NOT_AVAILABLE);
+				PIN_15 = new PinNotCfgurable(PIN_NUMBER_15, PinMode.NotAvailable);
 			}
 			else
 			{
@@ -85,16 +85,16 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 
 			var pins = new List<IPin>
 			{
-				new PinNotCfgurable(PIN_NUMBER_1 , PinMode.VDD),
+				new PinNotCfgurable(PIN_NUMBER_1 , PinMode.Vdd),
 				new PinConfigurable(2, ats["L0"]),
 				new PinConfigurable(3, ats["L1"]),
 				new PinConfigurable(4, ats["L2"]),
-				new PinNotCfgurable(PIN_NUMBER_5 , PinMode.RESET),
+				new PinNotCfgurable(PIN_NUMBER_5 , PinMode.Reset),
 				new PinConfigurable(6, ats["L3"]),
 				new PinConfigurable(7, ats["L4"]),
-				new PinNotCfgurable(PIN_NUMBER_8 , PinMode.NOT_AVAILABLE),
+				new PinNotCfgurable(PIN_NUMBER_8 , PinMode.NotAvailable),
 				new PinConfigurable(9, ats["L5"]),
-				new PinNotCfgurable(PIN_NUMBER_10, PinMode.GND),
+				new PinNotCfgurable(PIN_NUMBER_10, PinMode.Ground),
 				new PinConfigurable(11, ats["L6"]),
 				new PinConfigurable(12, ats["L7"]),
 				new PinConfigurable(13, ats["L8"]),
@@ -104,13 +104,13 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 				new PinConfigurable(17, ats["B3"]),
 				new PinConfigurable(18, ats["B4"]),
 				new PinConfigurable(19, ats["B5"]),
-				new PinNotCfgurable(PIN_NUMBER_20, PinMode.NOT_AVAILABLE),
-				new PinNotCfgurable(PIN_NUMBER_21, PinMode.NOT_AVAILABLE),
-				new PinNotCfgurable(PIN_NUMBER_22, PinMode.NOT_AVAILABLE),
-				new PinNotCfgurable(PIN_NUMBER_23, PinMode.NOT_AVAILABLE),
+				new PinNotCfgurable(PIN_NUMBER_20, PinMode.NotAvailable),
+				new PinNotCfgurable(PIN_NUMBER_21, PinMode.NotAvailable),
+				new PinNotCfgurable(PIN_NUMBER_22, PinMode.NotAvailable),
+				new PinNotCfgurable(PIN_NUMBER_23, PinMode.NotAvailable),
 				new PinConfigurable(24, ats["R9"]),
-				new PinNotCfgurable(PIN_NUMBER_25, PinMode.RF_TX),
-				new PinNotCfgurable(PIN_NUMBER_26, PinMode.RF_RX),
+				new PinNotCfgurable(PIN_NUMBER_25, PinMode.RfTx),
+				new PinNotCfgurable(PIN_NUMBER_26, PinMode.RfRx),
 				new PinConfigurable(27, ats["R8"]),
 				new PinConfigurable(28, ats["R7"]),
 				new PinConfigurable(29, ats["R6"]),
@@ -120,7 +120,7 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 				new PinConfigurable(33, ats["R2"]),
 				new PinConfigurable(34, ats["R1"]),
 				new PinConfigurable(35, ats["R0"]),
-				new PinNotCfgurable(PIN_NUMBER_36, PinMode.SYSTEM_BUTTON),
+				new PinNotCfgurable(PIN_NUMBER_36, PinMode.SystemButton),
 			};
 
 			// ToDictionary throws if two entries share a pin number, so each number from 1 to 36
@@ -189,7 +189,7 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 
 			public void Permit()
 			{
-				Victim.PinMode = PinMode.DISABLED;
+				Victim.PinMode = PinMode.Disabled;
 				_undoValue = _violator.PinMode;
 				_violator.PinMode = _newValue;
 			}
