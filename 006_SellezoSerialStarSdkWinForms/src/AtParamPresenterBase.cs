@@ -4,8 +4,6 @@ using Sellezo.SerialStarSdk.Config;
 
 namespace Sellezo.SerialStarSdk.WinForms
 {
-    using Registers;
-
     /// <summary>
     /// Presenter base class. Source: AT command param, destination: gui-control value holder.
     /// </summary>

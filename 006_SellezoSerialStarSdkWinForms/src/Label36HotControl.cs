@@ -1,7 +1,4 @@
 using Sellezo.SerialStarSdk.Config;
-using Sellezo.SerialStarSdk.Misc;
-using Sellezo.SerialStarSdk.Vsp.Controls;
-using Sellezo.SerialStarSdk.Vsp.Misc;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -14,6 +14,14 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 		SingleLine   = 0b_1000,
 		Unavailable  = 0b_10000,
 		/// <summary>
+		/// A pin with a fixed mode: drawn as unavailable.
+		/// </summary>
+		Absent       = 0b_100000,
+		/// <summary>
+		/// A fixed mode: its pin takes no click and the mode is never offered for a pin.
+		/// </summary>
+		GPIO         = 0b_1000000,
+		/// <summary>
 		/// Combined flags. Testing for SingleLine also matches these.
 		/// </summary>
 		InputSingle  = Input  | SingleLine,

@@ -28,14 +28,14 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 			Items = new ReadOnlyDictionary<PinMode, PinAssignment>(
 				new Dictionary<PinMode, PinAssignment>()
 				{
-					{ PinMode.SystemButton   , new PinAssignment(PinAccessibilities.Input  | PinAccessibilities.SingleLine | PinAccessibilities.Unavailable,   "SystemButton",       new SingleRange(36))},
-					{ PinMode.RfRx           , new PinAssignment(PinAccessibilities.Output | PinAccessibilities.SingleLine | PinAccessibilities.Unavailable,       "RF RX",              new SingleRange(26))},
-					{ PinMode.RfTx           , new PinAssignment(PinAccessibilities.Output | PinAccessibilities.SingleLine | PinAccessibilities.Unavailable,       "RF TX",              new SingleRange(25))},
-					{ PinMode.Ground             , new PinAssignment(                            PinAccessibilities.SingleLine | PinAccessibilities.Unavailable,          "GND",                new SingleRange(10))},
-					{ PinMode.Reset           , new PinAssignment(PinAccessibilities.Input  |                             PinAccessibilities.Unavailable,              "Reset",              new SingleRange( 5))},
-					{ PinMode.Vdd             , new PinAssignment(                            PinAccessibilities.SingleLine | PinAccessibilities.Unavailable,          "VDD",                new SingleRange( 1))},
+					{ PinMode.SystemButton   , new PinAssignment(PinAccessibilities.Input  | PinAccessibilities.SingleLine | PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,   "SystemButton",       new SingleRange(36))},
+					{ PinMode.RfRx           , new PinAssignment(PinAccessibilities.Output | PinAccessibilities.SingleLine | PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,       "RF RX",              new SingleRange(26))},
+					{ PinMode.RfTx           , new PinAssignment(PinAccessibilities.Output | PinAccessibilities.SingleLine | PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,       "RF TX",              new SingleRange(25))},
+					{ PinMode.Ground             , new PinAssignment(                            PinAccessibilities.SingleLine | PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,          "GND",                new SingleRange(10))},
+					{ PinMode.Reset           , new PinAssignment(PinAccessibilities.Input  |                             PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,              "Reset",              new SingleRange( 5))},
+					{ PinMode.Vdd             , new PinAssignment(                            PinAccessibilities.SingleLine | PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,          "VDD",                new SingleRange( 1))},
 					{ PinMode.Disabled        , new PinAssignment(  PinAccessibilities.None,  "Disabled",                     pRTCs) },
-					{ PinMode.NotAvailable   , new PinAssignment(  PinAccessibilities.Unavailable,  "Not Available",         new LimitedRange( "8, 15, 20-23")) },
+					{ PinMode.NotAvailable   , new PinAssignment(  PinAccessibilities.Unavailable | PinAccessibilities.Absent | PinAccessibilities.GPIO,  "Not Available",         new LimitedRange( "8, 15, 20-23")) },
 					{ PinMode.ADC             , new PinAssignment(  PinAccessibilities.Input,        "ADC",                   new LimitedRange( "29, 30, 33-35")) },
 					{ PinMode.DigitalInput   , new PinAssignment(  PinAccessibilities.Input,        "Digital Input",         pRTCs) },
 					{ PinMode.DigitalOutputLow, new PinAssignment(  PinAccessibilities.Output,       "Digital Output LOW",    pRTCs) },

@@ -1,0 +1,43 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Sellezo.SerialStarSdk.WinForms
+{
+    /// <summary>
+    /// Item of ComboBoxKnobbly: Key is stored as the value, Value is shown as the text.
+    /// </summary>
+    public class KnobblyItem
+    {
+        public KnobblyItem( int key, string value, bool inRange )
+        {
+            Key = key;
+            Value = value;
+            InRange = inRange;
+        }
+
+        public int      Key     { get; }
+        public string   Value   { get; }
+        public bool     InRange { get; }
+
+    } /// < class KnobblyItem / >
+
+    /// <summary>
+    /// Owner drawn ComboBox of KnobblyItem: items out of range are drawn grey.
+    /// </summary>
+    public class ComboBoxKnobbly : ComboBox
+    {
+        protected override void OnDrawItem( DrawItemEventArgs e )
+        {
+            e.DrawBackground();
+            if ( e.Index > -1 )
+            {
+                var item = Items[e.Index] as KnobblyItem;
+                var color = item == null || item.InRange ? e.ForeColor : SystemColors.GrayText;
+                TextRenderer.DrawText( e.Graphics, GetItemText( Items[e.Index] ), e.Font, e.Bounds, color, TextFormatFlags.Left | TextFormatFlags.VerticalCenter );
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem( e );
+        }
+
+    } /// < class ComboBoxKnobbly / >
+} /// < namespace / >
