@@ -146,7 +146,11 @@ namespace Sellezo.SerialStarSdk.WinForms
             // controls.
             if (this.cboPinAssignment != null)
             {
+                // Unhooked as in EnableAssignment: under Mono a bound combo set to -1 moves to
+                // item 0, which would run the handler with no pin selected.
+                this.cboPinAssignment.SelectedIndexChanged -= this.Cbo_SelectedIndexChanged;
                 this.cboPinAssignment.SelectedIndex = -1;
+                this.cboPinAssignment.SelectedIndexChanged += this.Cbo_SelectedIndexChanged;
                 this.RefreshAssignment(false, string.Empty, string.Empty, "No pin selected");
                 this.RefreshConflictStatus(string.Empty, false);
             }

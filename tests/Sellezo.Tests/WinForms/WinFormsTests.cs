@@ -177,6 +177,19 @@ namespace Sellezo.Tests.WinForms
             Assert.False(bit.Checked);
         }
 
+        [Fact]
+        public void AParameterThatAnOlderFirmwareLacksDisablesItsPresenter()
+        {
+            NumericUpDownEx pt = Host(new NumericUpDownEx()), my = Host(new NumericUpDownEx());
+            var presenter = new ConfigPresenter(new IModulePresenter[]
+            {
+                new AtppNumericUpDown("PT", Host(new Label()), pt, true),
+                new AtppNumericUpDown("MY", Host(new Label()), my, true),
+            });
+            presenter.Default(FwBoardId.TelvaNix868_30, FwVersionId.Unknown);
+            Assert.Equal((false, true), (pt.Enabled, my.Enabled));
+        }
+
         // ---- pin diagram ----
 
         private static RectangleF Rect(Label36Control control, string name, int pin)
@@ -267,6 +280,25 @@ namespace Sellezo.Tests.WinForms
             Assert.Equal((true, false), (items[PinMode.DigitalInput].InRange, items[PinMode.ADC].InRange));
             using (var bmp = Draw(control))
                 Assert.Equal(Color.FromArgb(240, 220, 180), Fill(bmp, control, 3));
+
+            // A second click on the selected pin undoes the selection.
+            var undone = 0;
+            control.SelectionUndone += (s, e) => undone++;
+            control.ClickPin(3);
+            Assert.Equal((1, false), (undone, cbo.Visible));
+        }
+
+        [Fact]
+        public void Label36Hot_AFunctionNoOtherPinHoldsIsAssignedAtOnce()
+        {
+            var control = Host(new HotControl());
+            control.ModuleConfigChanged(_config);
+            control.ClickPin(3);
+
+            Field<ComboBoxKnobbly>(control, "cboPinAssignment").SelectedValue = (int)PinMode.DigitalOutputHight;
+            Assert.Equal(PinMode.DigitalOutputHight, _config.PinoutConfig.Pins[3].PinMode);
+            Assert.True(_config.Items["L1"].Shadow.Dirty);
+            Assert.False(Field<TableLayoutPanel>(control, "tlpPas").Visible);
         }
 
         [Theory]
