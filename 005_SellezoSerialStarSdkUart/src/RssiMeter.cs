@@ -21,15 +21,14 @@ namespace Sellezo.SerialStarSdk.Uart
         }
 
         /// <summary>
-        /// Min and Max start at 0 after Clear, not at the first value, so with all-positive input
-        /// Min stays 0.
+        /// The first value after Clear sets Min and Max.
         /// </summary>
         public void Update(int value)
         {
             Count++;
             Last = value;
-            if (Max < Last) Max = Last;
-            if (Min > Last) Min = Last;
+            if (Count == 1 || Max < Last) Max = Last;
+            if (Count == 1 || Min > Last) Min = Last;
         }
     }
 }

@@ -62,7 +62,8 @@ namespace Sellezo.SerialStarSdk.Uart
 
         /// <summary>
         /// Returns the baud rate at which the module answered. The current rate is probed first
-        /// with one AP read; only if that times out are the other rates tried.
+        /// with one AP read; only if that times out, or finds another packet mode in AP, is the
+        /// sequence run over the rates.
         /// </summary>
         public int EnableMode(UartMode mode, int[] baudRates)
         {
@@ -82,11 +83,14 @@ namespace Sellezo.SerialStarSdk.Uart
                 var apCmd = new AtConfigParameter("AP");
 
                 ReadParameter(apCmd);
-                if (flag)
+                if (mode == UartMode.AtCommand || apCmd.ParamValue == (int)mode)
                 {
-                    InteractiveModeChanged?.Invoke(this, EventArgs.Empty);
+                    if (flag)
+                    {
+                        InteractiveModeChanged?.Invoke(this, EventArgs.Empty);
+                    }
+                    return BaudRate;
                 }
-                return BaudRate;
             }
             catch (TimeoutException) { }
 

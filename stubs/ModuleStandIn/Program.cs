@@ -162,8 +162,9 @@ namespace Sellezo.ModuleStandIn
     }
 
     /// <summary>
-    /// The serial side: "+++" toggles command mode, and outside it the local AP value chooses
-    /// transparent mode (input ignored) or packet mode.
+    /// The serial side: "+++" toggles command mode, and outside it the applied AP value chooses
+    /// transparent mode (input ignored) or packet mode. A written AP applies on leaving command
+    /// mode, and on AC, AI and FR.
     /// </summary>
     internal class Module
     {
@@ -180,6 +181,7 @@ namespace Sellezo.ModuleStandIn
         private readonly List<byte> _frame = new List<byte>();
         private bool _cm;
         private int _plus;
+        private int _ap;
 
         public Module(FwBoardId board, IEnumerable<ushort> remotes, Stream output)
         {
@@ -189,8 +191,6 @@ namespace Sellezo.ModuleStandIn
                 _remotes[did] = new Node(board, (byte)(-40 - 5 * _remotes.Count));
             _out = output;
         }
-
-        private int Ap => _local.Items["AP"].ParamValue;
 
         public void Run(Stream input)
         {
@@ -213,6 +213,7 @@ namespace Sellezo.ModuleStandIn
                 _line.Clear();
                 _cm = !_cm;
                 if (_cm) Send(Latin1.GetBytes("\r\nCommand mode.\r\n>"));
+                else _ap = _local.Items["AP"].ParamValue;
             }
             else if (_cm)
             {
@@ -225,7 +226,7 @@ namespace Sellezo.ModuleStandIn
                 _line.Clear();
                 CmLine(line);
             }
-            else if (Ap == 1 || Ap == 2)
+            else if (_ap == 1 || _ap == 2)
             {
                 PmByte(b);
             }
@@ -249,11 +250,19 @@ namespace Sellezo.ModuleStandIn
                 Send(Latin1.GetBytes(_local.VrText()));
                 return;
             }
-            var status = _local.Execute(mnemonic, write, out var value, out _);
+            var status = Execute(mnemonic, write, out var value, out _);
             if (mnemonic == "CN" || mnemonic == "FR")
                 _cm = false;
             else
                 Send(Latin1.GetBytes(status != StatusAtCommand.Ok ? ERROR : value.HasValue ? value + "\r\n>" : OK));
+        }
+
+        private StatusAtCommand Execute(string mnemonic, int? write, out int? value, out int packLength)
+        {
+            var status = _local.Execute(mnemonic, write, out value, out packLength);
+            if (mnemonic == "AC" || mnemonic == "AI" || mnemonic == "FR")
+                _ap = _local.Items["AP"].ParamValue;
+            return status;
         }
 
         private void PmByte(byte b)
@@ -296,7 +305,7 @@ namespace Sellezo.ModuleStandIn
                     var ft = (FrameTypeId)((byte)at.FrameType | 0x80);
                     if (at.Mnemonic == "VR")
                         return new AtAnswer(ft, at.Fid, at.Mnemonic, null, 9, StatusAtCommand.Ok, _local.VrBytes());
-                    var status = _local.Execute(at.Mnemonic, at.ParamValue, out var value, out var packLength);
+                    var status = Execute(at.Mnemonic, at.ParamValue, out var value, out var packLength);
                     return new AtAnswer(ft, at.Fid, at.Mnemonic, value, packLength, status);
                 }
                 case P0x17 rat:
@@ -332,7 +341,7 @@ namespace Sellezo.ModuleStandIn
         /// </summary>
         private byte[] Escape(byte[] frame)
         {
-            if (Ap != 2)
+            if (_ap != 2)
                 return frame;
             var result = new List<byte> { frame[0] };
             foreach (var b in frame.Skip(1))
