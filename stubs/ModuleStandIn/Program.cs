@@ -30,6 +30,12 @@ namespace Sellezo.ModuleStandIn
                 else if (args[i] == "--remote")
                     remotes.AddRange(args[i + 1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => Convert.ToUInt16(x, 16)));
             }
+            // Every path runs once with its answers dropped, so that the JIT does not slow the first
+            // real answers beyond the host's timeouts.
+            var frames = new IPacket[] { new P0x07(1, "AP"), new P0x07(2, "VR"), new P0x07(3, "NM", 5, 2), new P0x17(4, 1, RfOptionsAt.None, "NM"),
+                new P0x17(5, 1, RfOptionsAt.None, "IO"), new P0x17(6, 1, RfOptionsAt.None, "VR"), new P0x01(7, 1, 0, new byte[] { 1 }) };
+            var warmUp = Encoding.ASCII.GetBytes("+++ATAP\rATVR\rATAP2\r+++").Concat(frames.SelectMany(x => x.Serialize())).ToArray();
+            new Module(board, new ushort[] { 1 }, Stream.Null).Run(new MemoryStream(warmUp));
             var module = new Module(board, remotes, Console.OpenStandardOutput());
             Console.Error.WriteLine("ModuleStandIn {0} ready, remote nodes: {1}", board, string.Join(",", remotes.Select(x => "0x" + x.ToString("X4"))));
             module.Run(Console.OpenStandardInput());

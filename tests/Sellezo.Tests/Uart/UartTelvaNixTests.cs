@@ -12,9 +12,16 @@ using Xunit;
 namespace Sellezo.Tests.Uart
 {
     /// <summary>
+    /// Runs alone: the module's timeouts (50 to 300 ms) leave little room for other tests' load.
+    /// </summary>
+    [CollectionDefinition(nameof(UartTelvaNixTests), DisableParallelization = true)]
+    public class UartCollection { }
+
+    /// <summary>
     /// The jobs of UartTelvaNix against the module stand-in (MB30 with remote nodes 0x0002 and
     /// 0x0003), which starts in transparent mode (AP = 0) for each test.
     /// </summary>
+    [Collection(nameof(UartTelvaNixTests))]
     public sealed class UartTelvaNixTests : IDisposable
     {
         private static readonly RemoteArgs Node2 = new RemoteArgs(0x0002, RfOptionsAt.None, 300);
