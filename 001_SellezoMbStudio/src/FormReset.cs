@@ -9,6 +9,11 @@ namespace Sellezo.MbStudio
 {
     public partial class FormReset : FormSerialPortBase
     {
+        /// <summary>
+        /// Reset choice that sends "+++" to leave command mode instead of a supervised command.
+        /// </summary>
+        public const string RESET_EXIT_CM = "+++";
+
         private readonly ReadOnlyDictionary<string, RadioButton> _resetAction;
 
         public FormReset()

@@ -507,7 +507,7 @@ namespace Sellezo.MbStudio
 					// another mode is entered while one of them is selected, the choice falls back
 					// to Local so BtnSend never sends a remote or data-frame request in an
 					// unsupported mode.
-					var x = _serialStar.InteractiveMode == UartMode.Packet || _serialStar.InteractiveMode == UartMode.PacketEsc;
+					var x = _serialStar.InteractiveMode == UartMode.Packet || _serialStar.InteractiveMode == UartMode.Packet_PacketESC;
 					rbnDataFrame.Enabled = x;
 					rbnRemote.Enabled = x;
 					rbnRemoteManual.Enabled = x;
@@ -651,7 +651,7 @@ namespace Sellezo.MbStudio
 			// In command mode the request goes out as a plain text line, "AT" + mnemonic +
 			// parameter + CR. In other modes it is sent as a serialized P0x07 frame carrying the
 			// fid.
-			if(_serialStar.InteractiveMode != UartMode.CommandMode)
+			if(_serialStar.InteractiveMode != UartMode.AtCommand)
 				bytes = new P0x07(fid, at, param, 1).Serialize();
 			else
 				bytes = UartBase.Encoding.GetBytes(string.Format("AT{0}{1}\r", at, param));
@@ -660,7 +660,7 @@ namespace Sellezo.MbStudio
 
 		private void SendRemoteManual(byte fid, RemoteArgs ra)
 		{
-			if(_serialStar.InteractiveMode == UartMode.CommandMode)
+			if(_serialStar.InteractiveMode == UartMode.AtCommand)
 			{
 				RefreshStatusError("Unable to send remote request in CommandMode");
 				return;

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Sellezo.MbStudio
+{
+    public class FormModuleConfig : FormBaseStatus
+    {
+    }
+}
