@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using Sellezo.MbStudio;
 using Sellezo.SerialStarSdk;
 using Sellezo.SerialStarSdk.Config;
+using Sellezo.SerialStarSdk.Uart;
+using Sellezo.Tests.Uart;
 using Xunit;
 
 namespace Sellezo.Tests.Studio
@@ -16,10 +18,14 @@ namespace Sellezo.Tests.Studio
     /// The main window's jobs through its own work methods (the handlers call them after their
     /// dialog), against the module stand-in where a module is needed. Needs a display (xvfb-run).
     /// </summary>
-    [Collection("Studio")]
+    [CollectionDefinition(nameof(FormModuleConfigTests), DisableParallelization = true)]
+    public class StudioCollection { }
+
+    [Collection(nameof(FormModuleConfigTests))]
     public class FormModuleConfigTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "studio-" + Guid.NewGuid().ToString("N"));
+        private static readonly RemoteArgs Node2 = new RemoteArgs(0x0002, RfOptionsAt.None, 300);
         private FormModuleConfig _form;
 
         public FormModuleConfigTests()
@@ -68,12 +74,38 @@ namespace Sellezo.Tests.Studio
 
             public FormContext(Control control) { _control = control; }
 
-            public override void Post(SendOrPostCallback d, object state) => _control.BeginInvoke(d, state);
+            // Mono runs the callback in the poster's execution context, so this context is set again.
+            public override void Post(SendOrPostCallback d, object state) =>
+                _control.BeginInvoke((Action)(() => { SetSynchronizationContext(this); d(state); }));
         }
 
         private void OnUi(Action job)
         {
             OnUi(() => { job(); return Task.CompletedTask; });
+        }
+
+        /// <summary>
+        /// Reads (or first sets) a parameter on the module around the program: the local module in
+        /// command mode, a remote one in packet mode.
+        /// </summary>
+        private static int OnModule(string port, string mnemonic, RemoteArgs ra = null, int? set = null)
+        {
+            using (var uart = new UartTelvaNix(port, false))
+            {
+                uart.Open();
+                uart.EnableMode(ra == null ? UartMode.AtCommand : UartMode.Packet);
+                var at = new AtConfigParameter(mnemonic);
+                if (set.HasValue)
+                {
+                    at.ParamValue = set.Value;
+                    uart.WriteParameter(at, ra);
+                }
+                else
+                {
+                    uart.ReadParameter(at, ra);
+                }
+                return at.ParamValue;
+            }
         }
 
         private T Find<T>(string name) where T : Control => (T)_form.Controls.Find(name, true).Single();
@@ -149,22 +181,148 @@ namespace Sellezo.Tests.Studio
         }
 
         [Fact]
+        public void ReadLocal_ShowsTheModuleConfig()
+        {
+            using (var standIn = new StandIn())
+            {
+                OnModule(standIn.Port, "MY", set: 0x0777);
+                OnUi(async () =>
+                {
+                    await _form.ReadLocal(standIn.Port, 9600, false, false);
+
+                    Assert.Equal("Ready", Status);
+                    Assert.Equal(SourceOfСonfiguration.LocalModule, _form.Config.Source);
+                    Assert.Equal(FwBoardId.TelvaNix868_30, _form.Config.ModuleConfig.Firmware.BoardId);
+                    Assert.Equal(0x0777, (int)Find<NumericUpDown>("nudMY").Value);
+                    Assert.StartsWith("Local (" + standIn.Port, Source);
+                });
+            }
+        }
+
+        [Fact]
+        public void ReadRemote_ShowsTheNodeConfig()
+        {
+            using (var standIn = new StandIn())
+            {
+                OnModule(standIn.Port, "NM", Node2, 0x0123);
+                OnUi(async () =>
+                {
+                    await _form.ReadRemote(standIn.Port, 9600, false, 0x0002, 300, false);
+
+                    Assert.Equal("Ready", Status);
+                    Assert.Equal(SourceOfСonfiguration.RemoteModule, _form.Config.Source);
+                    Assert.Equal(0x0123, (int)Find<NumericUpDown>("nudNM").Value);
+                    Assert.Contains("Remote module 0x0002", Source);
+                });
+            }
+        }
+
+        [Fact]
+        public void WriteLocal_WritesTheChangesAndFlushes()
+        {
+            using (var standIn = new StandIn())
+            {
+                OnUi(async () =>
+                {
+                    _form.NewDefault(FwBoardId.TelvaNix868_30);
+                    Find<NumericUpDown>("nudMY").Value = 0x0555;
+                    Assert.True(_form.Config.ModuleConfig.Dirty);
+
+                    await _form.WriteLocal(standIn.Port, 9600, false, false, "AC", true);
+
+                    Assert.Equal("Ready", Status);
+                    Assert.False(_form.Config.ModuleConfig.Dirty);
+                });
+                Assert.Equal(0x0555, OnModule(standIn.Port, "MY"));
+            }
+        }
+
+        [Fact]
+        public void WriteRemote_WritesTheNode()
+        {
+            using (var standIn = new StandIn())
+            {
+                OnUi(async () =>
+                {
+                    _form.NewDefault(FwBoardId.TelvaNix868_30);
+                    _form.Config.ModuleConfig.Items["DR"].ParamValue = 0x0BBB;
+
+                    await _form.WriteRemote(standIn.Port, 9600, false, 0x0002, 300, false, "AC", false);
+
+                    Assert.Equal("Ready", Status);
+                });
+                Assert.Equal(0x0BBB, OnModule(standIn.Port, "DR", Node2));
+            }
+        }
+
+        [Fact]
+        public void ResetLocal_RestoresTheDefaults()
+        {
+            using (var standIn = new StandIn())
+            {
+                OnModule(standIn.Port, "MY", set: 0x0777);
+                OnUi(async () =>
+                {
+                    await _form.ResetLocal(standIn.Port, 9600, false, false, "RE");
+                    Assert.Equal("Ready", Status);
+                });
+                Assert.Equal(1, OnModule(standIn.Port, "MY"));
+            }
+        }
+
+        [Fact]
+        public void ResetRemote_RestoresTheNodeDefaults()
+        {
+            using (var standIn = new StandIn())
+            {
+                OnModule(standIn.Port, "MY", Node2, 0x0777);
+                OnUi(async () =>
+                {
+                    await _form.ResetRemote(standIn.Port, 9600, false, 0x0002, 300, false, "RE");
+                    Assert.Equal("Ready", Status);
+                });
+                Assert.Equal(1, OnModule(standIn.Port, "MY", Node2));
+            }
+        }
+
+        [Fact]
         public void Failures_EndInTheStatusLine()
         {
-            OnUi(async () =>
+            using (var standIn = new StandIn())
             {
-                // A file that is not a config: the shown config stays.
-                var path = Path.Combine(_dir, "notes.xml");
-                File.WriteAllText(path, "not a config");
-                _form.NewDefault(FwBoardId.TelvaNix868_30);
-                _form.OpenFile(path);
-                Assert.Contains("notes.xml", Status);
-                Assert.Equal(SourceOfСonfiguration.Default, _form.Config.Source);
+                OnUi(async () =>
+                {
+                    // A file that is not a config: the shown config stays.
+                    var path = Path.Combine(_dir, "notes.xml");
+                    File.WriteAllText(path, "not a config");
+                    _form.NewDefault(FwBoardId.TelvaNix868_20);
+                    _form.OpenFile(path);
+                    Assert.Contains("notes.xml", Status);
+                    Assert.Equal(SourceOfСonfiguration.Default, _form.Config.Source);
 
-                // No port selected.
-                await _form.ReadLocal(null, 9600, false, false);
-                Assert.Equal("No Serial Port was selected", Status);
-            });
+                    // A config of the other board (MB20 to the MB30 module).
+                    await _form.WriteLocal(standIn.Port, 9600, false, false, "AC", false);
+                    Assert.StartsWith("Unable to write", Status);
+
+                    // No port selected.
+                    await _form.ReadLocal(null, 9600, false, false);
+                    Assert.Equal("No Serial Port was selected", Status);
+
+                    // A timeout: no node answers at 0x0009.
+                    await _form.ReadRemote(standIn.Port, 9600, false, 0x0009, 100, false);
+                    Assert.Contains("Timout", Status);
+                    Assert.Equal(SourceOfСonfiguration.Default, _form.Config.Source);
+
+                    // A cancelled dialog: the port dialog of "Read Local Module" is closed.
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (s, e) => Application.OpenForms.OfType<FormSerialPortBase>().ToList().ForEach(x => x.Close());
+                    timer.Start();
+                    var module = (ToolStripMenuItem)_form.MainMenuStrip.Items["tsmiModule"];
+                    module.DropDownItems["tsmiReadLocal"].PerformClick();
+                    timer.Dispose();
+                    Assert.Equal("Cancelled", Status);
+                });
+            }
         }
     }
 }
