@@ -191,95 +191,137 @@ namespace Sellezo.MbStudio
 
         private async void TsmiReadLocal_Click(object sender, EventArgs e)
         {
-            using (var dlg = new FormSerialPortBase())
+            try
             {
-                if (ShowPortDialog(dlg))
-                    await ReadLocal(dlg.PortName, dlg.BaudRate, dlg.Limit9600, dlg.UseCtsRts);
+                using (var dlg = new FormSerialPortBase())
+                {
+                    if (ShowPortDialog(dlg))
+                        await ReadLocal(dlg.PortName, dlg.BaudRate, dlg.Limit9600, dlg.UseCtsRts);
+                }
+            }
+            catch (Exception exc)
+            {
+                RefreshStatusError(exc.Message);
             }
         }
 
         private async void TsmiReadRemote_Click(object sender, EventArgs e)
         {
-            var settings = Properties.Settings.Default;
-            using (var dlg = new FormSerialPortBase())
+            try
             {
-                if (ShowPortDialog(dlg))
-                    await ReadRemote(dlg.PortName, dlg.BaudRate, dlg.UseCtsRts,
-                        settings.RemoteAddress, settings.RemoteTimeoutMs, settings.RemoteEncryption);
+                var settings = Properties.Settings.Default;
+                using (var dlg = new FormSerialPortBase())
+                {
+                    if (ShowPortDialog(dlg))
+                        await ReadRemote(dlg.PortName, dlg.BaudRate, dlg.UseCtsRts,
+                            settings.RemoteAddress, settings.RemoteTimeoutMs, settings.RemoteEncryption);
+                }
+            }
+            catch (Exception exc)
+            {
+                RefreshStatusError(exc.Message);
             }
         }
 
         private async void TsmiWriteLocal_Click(object sender, EventArgs e)
         {
-            if (!HasConfig()) return;
-            var settings = Properties.Settings.Default;
-            using (var dlg = new FormWriteConfig())
+            try
             {
-                dlg.WriteAction = settings.WriteActionLocal;
-                dlg.OnlyChanged = settings.WriteOnlyChanged;
-                dlg.ChangedParams(ChangedParams());
-                if (!ShowPortDialog(dlg)) return;
-                settings.WriteActionLocal = dlg.WriteAction;
-                settings.WriteOnlyChanged = dlg.OnlyChanged;
-                settings.Save();
-                await WriteLocal(dlg.PortName, dlg.BaudRate, dlg.Limit9600, dlg.UseCtsRts, dlg.WriteAction, dlg.OnlyChanged);
+                if (!HasConfig()) return;
+                var settings = Properties.Settings.Default;
+                using (var dlg = new FormWriteConfig())
+                {
+                    dlg.WriteAction = settings.WriteActionLocal;
+                    dlg.OnlyChanged = settings.WriteOnlyChanged;
+                    dlg.ChangedParams(ChangedParams());
+                    if (!ShowPortDialog(dlg)) return;
+                    settings.WriteActionLocal = dlg.WriteAction;
+                    settings.WriteOnlyChanged = dlg.OnlyChanged;
+                    settings.Save();
+                    await WriteLocal(dlg.PortName, dlg.BaudRate, dlg.Limit9600, dlg.UseCtsRts, dlg.WriteAction, dlg.OnlyChanged);
+                }
+            }
+            catch (Exception exc)
+            {
+                RefreshStatusError(exc.Message);
             }
         }
 
         private async void TsmiWriteRemote_Click(object sender, EventArgs e)
         {
-            if (!HasConfig()) return;
-            var settings = Properties.Settings.Default;
-            using (var dlg = new FormWriteRemoteConfig())
+            try
             {
-                dlg.RemoteAddress = settings.RemoteAddress;
-                dlg.TimeoutMs = settings.RemoteTimeoutMs;
-                dlg.Encryption = settings.RemoteEncryption;
-                dlg.WriteAction = settings.WriteActionRemote;
-                dlg.OnlyChanged = settings.WriteOnlyChanged;
-                dlg.ChangedParams(ChangedParams());
-                if (!ShowPortDialog(dlg)) return;
-                settings.RemoteAddress = dlg.RemoteAddress;
-                settings.RemoteTimeoutMs = dlg.TimeoutMs;
-                settings.RemoteEncryption = dlg.Encryption;
-                settings.WriteActionRemote = dlg.WriteAction;
-                settings.WriteOnlyChanged = dlg.OnlyChanged;
-                settings.Save();
-                await WriteRemote(dlg.PortName, dlg.BaudRate, dlg.UseCtsRts,
-                    dlg.RemoteAddress, dlg.TimeoutMs, dlg.Encryption, dlg.WriteAction, dlg.OnlyChanged);
+                if (!HasConfig()) return;
+                var settings = Properties.Settings.Default;
+                using (var dlg = new FormWriteRemoteConfig())
+                {
+                    dlg.RemoteAddress = settings.RemoteAddress;
+                    dlg.TimeoutMs = settings.RemoteTimeoutMs;
+                    dlg.Encryption = settings.RemoteEncryption;
+                    dlg.WriteAction = settings.WriteActionRemote;
+                    dlg.OnlyChanged = settings.WriteOnlyChanged;
+                    dlg.ChangedParams(ChangedParams());
+                    if (!ShowPortDialog(dlg)) return;
+                    settings.RemoteAddress = dlg.RemoteAddress;
+                    settings.RemoteTimeoutMs = dlg.TimeoutMs;
+                    settings.RemoteEncryption = dlg.Encryption;
+                    settings.WriteActionRemote = dlg.WriteAction;
+                    settings.WriteOnlyChanged = dlg.OnlyChanged;
+                    settings.Save();
+                    await WriteRemote(dlg.PortName, dlg.BaudRate, dlg.UseCtsRts,
+                        dlg.RemoteAddress, dlg.TimeoutMs, dlg.Encryption, dlg.WriteAction, dlg.OnlyChanged);
+                }
+            }
+            catch (Exception exc)
+            {
+                RefreshStatusError(exc.Message);
             }
         }
 
         private async void TsmiResetLocal_Click(object sender, EventArgs e)
         {
-            var settings = Properties.Settings.Default;
-            using (var dlg = new FormReset())
+            try
             {
-                dlg.ResetAction = settings.ResetActionLoacl;
-                if (!ShowPortDialog(dlg)) return;
-                settings.ResetActionLoacl = dlg.ResetAction;
-                settings.Save();
-                await ResetLocal(dlg.PortName, dlg.BaudRate, dlg.Limit9600, dlg.UseCtsRts, dlg.ResetAction);
+                var settings = Properties.Settings.Default;
+                using (var dlg = new FormReset())
+                {
+                    dlg.ResetAction = settings.ResetActionLoacl;
+                    if (!ShowPortDialog(dlg)) return;
+                    settings.ResetActionLoacl = dlg.ResetAction;
+                    settings.Save();
+                    await ResetLocal(dlg.PortName, dlg.BaudRate, dlg.Limit9600, dlg.UseCtsRts, dlg.ResetAction);
+                }
+            }
+            catch (Exception exc)
+            {
+                RefreshStatusError(exc.Message);
             }
         }
 
         private async void TsmiResetRemote_Click(object sender, EventArgs e)
         {
-            var settings = Properties.Settings.Default;
-            using (var dlg = new FormResetRemote())
+            try
             {
-                dlg.RemoteAddress = settings.RemoteAddress;
-                dlg.TimeoutMs = settings.RemoteTimeoutMs;
-                dlg.Encryption = settings.RemoteEncryption;
-                dlg.ResetAction = settings.ResetActionRemote;
-                if (!ShowPortDialog(dlg)) return;
-                settings.RemoteAddress = dlg.RemoteAddress;
-                settings.RemoteTimeoutMs = dlg.TimeoutMs;
-                settings.RemoteEncryption = dlg.Encryption;
-                settings.ResetActionRemote = dlg.ResetAction;
-                settings.Save();
-                await ResetRemote(dlg.PortName, dlg.BaudRate, dlg.UseCtsRts,
-                    dlg.RemoteAddress, dlg.TimeoutMs, dlg.Encryption, dlg.ResetAction);
+                var settings = Properties.Settings.Default;
+                using (var dlg = new FormResetRemote())
+                {
+                    dlg.RemoteAddress = settings.RemoteAddress;
+                    dlg.TimeoutMs = settings.RemoteTimeoutMs;
+                    dlg.Encryption = settings.RemoteEncryption;
+                    dlg.ResetAction = settings.ResetActionRemote;
+                    if (!ShowPortDialog(dlg)) return;
+                    settings.RemoteAddress = dlg.RemoteAddress;
+                    settings.RemoteTimeoutMs = dlg.TimeoutMs;
+                    settings.RemoteEncryption = dlg.Encryption;
+                    settings.ResetActionRemote = dlg.ResetAction;
+                    settings.Save();
+                    await ResetRemote(dlg.PortName, dlg.BaudRate, dlg.UseCtsRts,
+                        dlg.RemoteAddress, dlg.TimeoutMs, dlg.Encryption, dlg.ResetAction);
+                }
+            }
+            catch (Exception exc)
+            {
+                RefreshStatusError(exc.Message);
             }
         }
 
@@ -510,7 +552,7 @@ namespace Sellezo.MbStudio
             dlg.PortName = settings.PortName;
             dlg.BaudRate = settings.BaudRate;
             dlg.UseCtsRts = settings.UseCtsRts;
-            dlg.InitialLocation(this, msMain);
+            dlg.StartPosition = FormStartPosition.CenterParent;
             if (dlg.ShowDialog(this) != DialogResult.OK)
             {
                 RefreshStatusError(MSG_CANCELLED);
