@@ -48,6 +48,7 @@ namespace Sellezo.Tests.Studio
             Exception error = null;
             var thread = new Thread(() =>
             {
+                var autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
                 WindowsFormsSynchronizationContext.AutoInstall = false;
                 using (_form = new FormModuleConfig())
                 {
@@ -60,6 +61,7 @@ namespace Sellezo.Tests.Studio
                     };
                     Application.Run(_form);
                 }
+                WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
