@@ -22,10 +22,29 @@ namespace Sellezo.SerialStarSdk.WinForms
     } /// < class KnobblyItem / >
 
     /// <summary>
-    /// Owner drawn ComboBox of KnobblyItem: items out of range are drawn grey.
+    /// Owner drawn ComboBox of KnobblyItem: items out of range are drawn grey, and picking one
+    /// brings back the last item in range without raising SelectedIndexChanged.
     /// </summary>
     public class ComboBoxKnobbly : ComboBox
     {
+        private int     _lastInRange = -1;
+        private bool    _reverting;
+
+        protected override void OnSelectedIndexChanged( System.EventArgs e )
+        {
+            if ( _reverting )
+                return;
+            if ( SelectedItem is KnobblyItem item && !item.InRange )
+            {
+                _reverting = true;
+                SelectedIndex = _lastInRange;
+                _reverting = false;
+                return;
+            }
+            _lastInRange = SelectedIndex;
+            base.OnSelectedIndexChanged( e );
+        }
+
         protected override void OnDrawItem( DrawItemEventArgs e )
         {
             e.DrawBackground();

@@ -281,6 +281,10 @@ namespace Sellezo.Tests.WinForms
             using (var bmp = Draw(control))
                 Assert.Equal(Color.FromArgb(240, 220, 180), Fill(bmp, control, 3));
 
+            // A function out of the pin's range is not taken: the pin keeps its own.
+            cbo.SelectedValue = (int)PinMode.ADC;
+            Assert.Equal(((int)PinMode.UartRx, PinMode.UartRx), (cbo.SelectedValue, _config.PinoutConfig.Pins[3].PinMode));
+
             // A second click on the selected pin undoes the selection.
             var undone = 0;
             control.SelectionUndone += (s, e) => undone++;
