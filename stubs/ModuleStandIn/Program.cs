@@ -96,6 +96,12 @@ namespace Sellezo.ModuleStandIn
                 {
                     return StatusAtCommand.InvalidParameter;
                 }
+                catch (SingleLineConstraintException)
+                {
+                    // The value is stored before the pinout check throws: pins are written one
+                    // at a time, so a moved function is held twice until its old pin is written.
+                    return StatusAtCommand.Ok;
+                }
             }
             switch (mnemonic)
             {
