@@ -199,6 +199,8 @@ namespace Sellezo.MbStudio
 					// The baud rate is set after Open, on the open port.
 					_serialStar.BaudRate = baudRate;
 					_serialStar.InteractiveModeChanged += SerialStar_InteractiveModeChanged;
+					_serialStar.FrameReceived += SerialStar_FrameReceived;
+					_serialStar.FrameCorrupted += SerialStar_FrameCorrupted;
 					ctrl.Text = BTN_FACE_CLOSE;
 					EnableControls(true);
 					RefreshPortTitle();
@@ -515,6 +517,18 @@ namespace Sellezo.MbStudio
 						rbnLocal.Checked = true;
 				})
 			);
+		}
+
+		private void SerialStar_FrameReceived(object sender, FrameReceivedEventArgs e)
+		{
+			var msg = string.Format("{0} {1}\r\n", e.Frame.FrameType, BitConverter.ToString(e.Frame.Serialize()));
+			tspMain.BeginInvoke((Action)(() => rtbInOutLog.AppendText(msg)));
+		}
+
+		private void SerialStar_FrameCorrupted(object sender, FrameCorruptedEventArgs e)
+		{
+			var msg = string.Format("{0} {1} {2}\r\n", e.Error.Message, e.Error.Inspection, BitConverter.ToString(e.Error.Garbage ?? new byte[0]));
+			tspMain.BeginInvoke((Action)(() => rtbInOutLog.AppendText(msg)));
 		}
 
 		// private...

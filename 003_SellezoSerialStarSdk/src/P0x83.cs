@@ -113,6 +113,15 @@ namespace Sellezo.SerialStarSdk {
             return true;
         }
 
+        public override string ToString() {
+            var items = new List<string>();
+            foreach (var item in IoData.Items) {
+                object value = item is IoData0x83.ISamplingAnalog a ? a.AdcV + "V" : item is IoData0x83.ISamplingCounter c ? c.Count : ((IoData0x83.ISamplingDigital)item).Level;
+                items.Add(string.Format("{0}:{1}={2}", item.PinNumber, item.LineMode, value));
+            }
+            return string.Format("Temperature {0}C, Vbat {1}V, IO: {2}", TemrC, VbatV, string.Join(" ", items));
+        }
+
         /// <summary>
         /// The layout is the reverse of Parse: header body, temperature, battery, then each pin
         /// record in order.

@@ -125,6 +125,11 @@ namespace Sellezo.SerialStarSdk
             };
         }
 
+        public override string ToString()
+        {
+            return string.Join(" ", ToDictionary().Values);
+        }
+
         /// <summary>
         /// The text must be "day.month.year hour:min:sec" with at least two space-separated parts.
         /// The date is split on '.' and the time on ':'. NumberStyles.None rejects signs and

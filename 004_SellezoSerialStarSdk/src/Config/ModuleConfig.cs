@@ -128,6 +128,11 @@ namespace Sellezo.SerialStarSdk.Config
 
         //------------------------------ </IConfigShadow stuff> -------------
 
+        public override string ToString()
+        {
+            return string.Join(" ", Items.Values);
+        }
+
         public override int GetHashCode()
         {
             // This uses the dictionary's reference hash, while Equals compares values.
