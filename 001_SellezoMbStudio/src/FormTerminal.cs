@@ -666,7 +666,7 @@ namespace Sellezo.MbStudio
 			// parameter + CR. In other modes it is sent as a serialized P0x07 frame carrying the
 			// fid.
 			if(_serialStar.InteractiveMode != UartMode.AtCommand)
-				bytes = new P0x07(fid, at, param, 1).Serialize();
+				bytes = new P0x07(fid, at, param, param.HasValue ? AtCommand.GetPackLength(at) : 0).Serialize();
 			else
 				bytes = UartBase.Encoding.GetBytes(string.Format("AT{0}{1}\r", at, param));
 			_serialStar.Write(bytes);

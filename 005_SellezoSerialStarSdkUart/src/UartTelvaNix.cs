@@ -62,7 +62,7 @@ namespace Sellezo.SerialStarSdk.Uart
 
         /// <summary>
         /// Returns the baud rate at which the module answered. The current rate is probed first
-        /// with one AP read; only if that times out are the other rates tried.
+        /// with one AP read; only if that times out, or AP holds another mode, is the sequence run.
         /// </summary>
         public int EnableMode(UartMode mode, int[] baudRates)
         {
@@ -82,11 +82,15 @@ namespace Sellezo.SerialStarSdk.Uart
                 var apCmd = new AtConfigParameter("AP");
 
                 ReadParameter(apCmd);
-                if (flag)
+                // Both packet modes answer an AP read, so the early return needs AP to hold the mode.
+                if (mode == UartMode.AtCommand || (UartMode)apCmd.ParamValue == mode)
                 {
-                    InteractiveModeChanged?.Invoke(this, EventArgs.Empty);
+                    if (flag)
+                    {
+                        InteractiveModeChanged?.Invoke(this, EventArgs.Empty);
+                    }
+                    return BaudRate;
                 }
-                return BaudRate;
             }
             catch (TimeoutException) { }
 
