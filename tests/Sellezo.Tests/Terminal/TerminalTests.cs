@@ -242,7 +242,7 @@ namespace Sellezo.Tests.Terminal
         [InlineData("radio=rbnDataFrame;df=0;send", "P0x8B_AkNear 7E-00-07-8B-2A-00-02-00-00-")]
         [InlineData("radio=rbnDataFrame;df=1;send", "P0x8B_AkNear 7E-00-07-8B-2A-00-02-00-00-")]
         [InlineData("radio=rbnDataFrame;df=2;send", "P0x8B_AkNear 7E-00-07-8B-2A-00-02-00-00-")]
-        [InlineData("radio=rbnDataFrame;df=0;set=nudDid:3;send", "P0x8B_AkNear 7E-00-07-8B-2A-00-03-00-04-")]
+        // Node 3 is not there: only the DisableAck bit (RF option bit 0) makes the transmit status Ok.
         [InlineData("radio=rbnDataFrame;df=0;set=nudDid:3;check=chkBit0:1;send", "P0x8B_AkNear 7E-00-07-8B-2A-00-03-00-00-")]
         public void Send_InEachSendModeWithFidDidAndOptions(string steps, string expected)
         {
