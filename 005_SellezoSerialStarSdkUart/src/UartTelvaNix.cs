@@ -62,7 +62,8 @@ namespace Sellezo.SerialStarSdk.Uart
 
         /// <summary>
         /// Returns the baud rate at which the module answered. The current rate is probed first
-        /// with one AP read; only if that times out, or AP holds another mode, is the sequence run.
+        /// with one AP read; only if that times out, or finds another packet mode in AP, is the
+        /// sequence run over the rates.
         /// </summary>
         public int EnableMode(UartMode mode, int[] baudRates)
         {
@@ -82,8 +83,7 @@ namespace Sellezo.SerialStarSdk.Uart
                 var apCmd = new AtConfigParameter("AP");
 
                 ReadParameter(apCmd);
-                // Both packet modes answer an AP read, so the early return needs AP to hold the mode.
-                if (mode == UartMode.AtCommand || (UartMode)apCmd.ParamValue == mode)
+                if (mode == UartMode.AtCommand || apCmd.ParamValue == (int)mode)
                 {
                     if (flag)
                     {
