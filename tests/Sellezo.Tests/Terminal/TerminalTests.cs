@@ -1,38 +1,22 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Sellezo.MbStudio;
+using Sellezo.Tests.Uart;
 using Xunit;
 
 namespace Sellezo.Tests.Terminal
 {
     /// <summary>
-    /// The module stand-in on /dev/ttyS86 with the remote node 0x0002, shared by the terminal tests.
+    /// The module stand-in with the one remote node 0x0002, shared by the terminal tests.
     /// </summary>
     public sealed class TerminalModule : IDisposable
     {
-        public const string Port = "/dev/ttyS86";
-        private readonly Process _socat;
+        public readonly StandIn StandIn = new StandIn("MB30", "0x0002");
 
-        public TerminalModule()
-        {
-            var dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "MbStudio.slnx")))
-                dir = Path.GetDirectoryName(dir);
-            _socat = Process.Start(new ProcessStartInfo("bash", $"{dir}/stubs/standin.sh {Port} MB30 0x0002") { UseShellExecute = false });
-            for (var i = 0; i < 600 && !File.Exists(Port); i++)
-                Thread.Sleep(100);
-            Thread.Sleep(500);
-        }
-
-        public void Dispose()
-        {
-            Process.Start("kill", _socat.Id.ToString()).WaitForExit();
-            _socat.WaitForExit(5000);
-        }
+        public void Dispose() => StandIn.Dispose();
     }
 
     /// <summary>
@@ -44,10 +28,12 @@ namespace Sellezo.Tests.Terminal
     {
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly Thread _ui;
+        private readonly string _port;
         private FormTerminal _form;
 
         public TerminalTests(TerminalModule module)
         {
+            _port = module.StandIn.Port;
             var shown = new ManualResetEventSlim();
             _ui = new Thread(() =>
             {
@@ -126,7 +112,7 @@ namespace Sellezo.Tests.Terminal
                 switch (kv[0])
                 {
                     case "open":
-                        Ui(() => C<ToolStripComboBox>("tscboPort").SelectedItem = TerminalModule.Port);
+                        Ui(() => C<ToolStripComboBox>("tscboPort").SelectedItem = _port);
                         if (Ui(() => C<ToolStripButton>("tsbOpenClose").Text) == "Open")
                             Handler("TsbOpenClose_Click", "tsbOpenClose");
                         break;
@@ -171,14 +157,14 @@ namespace Sellezo.Tests.Terminal
             Ui(() => C<ToolStripComboBox>("tscboBaud").SelectedItem = 19200);
             Ui(() => C<ToolStripButton>("tsbUseCtsRts").Checked = true);
             Run("open");
-            Assert.Equal($"{TerminalModule.Port} 19200 MODE:Unknown", Title);
+            Assert.Equal($"{_port} 19200 MODE:Unknown", Title);
             var port = Field(Field(_form, "_serialStar"), "_serialPort");
             Func<string, string> prop = name => port.GetType().GetProperty(name).GetValue(port).ToString();
             Assert.Equal(("RequestToSend", "True"), (prop("Handshake"), prop("IsOpen")));
             Assert.Equal((false, false, true), Ui(() => (C<ToolStripComboBox>("tscboPort").Enabled, C<ToolStripButton>("tsbUseCtsRts").Enabled, C<ToolStripDropDownButton>("tsddbFunctions").Enabled)));
 
             Ui(() => C<ToolStripComboBox>("tscboBaud").SelectedItem = 38400);
-            Assert.Equal(("38400", $"{TerminalModule.Port} 38400 MODE:Unknown"), (prop("BaudRate"), Title));
+            Assert.Equal(("38400", $"{_port} 38400 MODE:Unknown"), (prop("BaudRate"), Title));
 
             Run("close");
             Assert.Equal(("Open", "SEND", "False"), (Ui(() => C<ToolStripButton>("tsbOpenClose").Text), Title, prop("IsOpen")));
@@ -192,7 +178,7 @@ namespace Sellezo.Tests.Terminal
             Run("mode=1");
             Assert.EndsWith("MODE:Packet", Title);
             Run("mode=2");
-            Assert.Equal(("Ready", $"{TerminalModule.Port} 9600 MODE:Packet_PacketESC"), (Status, Title));
+            Assert.Equal(("Ready", $"{_port} 9600 MODE:Packet_PacketESC"), (Status, Title));
         }
 
         [Fact]
