@@ -71,7 +71,7 @@ namespace Sellezo.SerialStarSdk.Uart
             ThrowAny();
             if ((mode != UartMode.Packet) && (mode != UartMode.Packet_PacketESC) && (mode != UartMode.AtCommand))
             {
-                ThrowWrongModeCall();
+                ThrowWrongModeCall(mode);
             }
 
             try
@@ -1050,14 +1050,14 @@ namespace Sellezo.SerialStarSdk.Uart
             }
         }
 
-        private void ThrowWrongModeCall()
+        private void ThrowWrongModeCall(UartMode? mode = null)
         {
             StackTrace st = new StackTrace();
-            // Frame 1 is the caller, so its name appears in the message.
+            // Frame 1 is the caller, so its name appears in the message; mode is the one asked for, if any.
             MethodBase method = st.GetFrame(1).GetMethod();
             throw new NotSupportedException(string.Format(
                 "{0} mode is not supported for operation '{1}'."
-                , InteractiveMode
+                , mode ?? InteractiveMode
                 , method.Name
             ));
         }

@@ -265,7 +265,7 @@ namespace Sellezo.Tests.Terminal
         }
 
         [Theory]
-        [InlineData("mode=0", "not supported for operation 'EnableMode'")]
+        [InlineData("mode=0", "Transparent mode is not supported for operation 'EnableMode'")]
         [InlineData("close;radio=rbnLocal;text=NM;send", "Serial Port is closed")]
         [InlineData("mode=cm;radio=rbnRemoteManual;text=NM;send", "Unable to send remote request in CommandMode")]
         [InlineData("radio=rbnDataFrame;df=-1;send", "Data Frame type is not selected")]
