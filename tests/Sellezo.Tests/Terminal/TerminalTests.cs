@@ -49,7 +49,7 @@ namespace Sellezo.Tests.Terminal
         public void Dispose()
         {
             // Disposed, not closed, so that OnFormClosing leaves the user settings as they were.
-            Ui(() => { _form.Dispose(); Application.ExitThread(); return 0; });
+            _form.BeginInvoke((Action)(() => { _form.Dispose(); Application.ExitThread(); }));
             _ui.Join(10000);
         }
 
