@@ -199,6 +199,8 @@ namespace Sellezo.MbStudio
 					// The baud rate is set after Open, on the open port.
 					_serialStar.BaudRate = baudRate;
 					_serialStar.InteractiveModeChanged += SerialStar_InteractiveModeChanged;
+					_serialStar.FrameReceived += SerialStar_FrameReceived;
+					_serialStar.FrameCorrupted += SerialStar_FrameCorrupted;
 					ctrl.Text = BTN_FACE_CLOSE;
 					EnableControls(true);
 					RefreshPortTitle();
@@ -517,6 +519,18 @@ namespace Sellezo.MbStudio
 			);
 		}
 
+		private void SerialStar_FrameReceived(object sender, FrameReceivedEventArgs e)
+		{
+			var msg = string.Format("{0} {1}\r\n", e.Frame.FrameType, BitConverter.ToString(e.Frame.Serialize()));
+			tspMain.BeginInvoke((Action)(() => rtbInOutLog.AppendText(msg)));
+		}
+
+		private void SerialStar_FrameCorrupted(object sender, FrameCorruptedEventArgs e)
+		{
+			var msg = string.Format("{0} {1} {2}\r\n", e.Error.Message, e.Error.Inspection, BitConverter.ToString(e.Error.Garbage ?? new byte[0]));
+			tspMain.BeginInvoke((Action)(() => rtbInOutLog.AppendText(msg)));
+		}
+
 		// private...
 
 		private void FillBaudCombo()
@@ -652,7 +666,7 @@ namespace Sellezo.MbStudio
 			// parameter + CR. In other modes it is sent as a serialized P0x07 frame carrying the
 			// fid.
 			if(_serialStar.InteractiveMode != UartMode.AtCommand)
-				bytes = new P0x07(fid, at, param, 1).Serialize();
+				bytes = new P0x07(fid, at, param, param.HasValue ? AtCommand.GetPackLength(at) : 0).Serialize();
 			else
 				bytes = UartBase.Encoding.GetBytes(string.Format("AT{0}{1}\r", at, param));
 			_serialStar.Write(bytes);
