@@ -424,7 +424,7 @@ namespace Sellezo.MbStudio
                 {
                     using (var uart = OpenUart(portName, baudRate, useCtsRts, UartMode.AtCommand, limit9600))
                     {
-                        uart.WriteModuleConfig(moduleConfig, new AtSupervised(writeAction), onlyChanged);
+                        uart.WriteModuleConfig(moduleConfig, new AtSupervised(writeAction), onlyChanged && moduleConfig.Dirty);
                     }
                 });
                 // The module now holds these values, so none of them is a change any more.
@@ -449,7 +449,7 @@ namespace Sellezo.MbStudio
                 {
                     using (var uart = OpenUart(portName, baudRate, useCtsRts, UartMode.Packet, false))
                     {
-                        uart.WriteModuleConfig(moduleConfig, new AtSupervised(writeAction), onlyChanged, ra);
+                        uart.WriteModuleConfig(moduleConfig, new AtSupervised(writeAction), onlyChanged && moduleConfig.Dirty, ra);
                     }
                 });
             }

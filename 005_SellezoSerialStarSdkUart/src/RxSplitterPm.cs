@@ -106,6 +106,10 @@ namespace Sellezo.SerialStarSdk.Uart
                                 this.ThrowFrameCorrupted(i, "CheckSum is wrong.");
                             }
                         }//if(_rxBuffer.Occupant >= (i + len)) //Frame is not fully received
+                        else
+                        {
+                            break;
+                        }
                     }//if(_rxBuffer.Buffer[i] == Packet.DELIMITER)
                 }//for(int i = 0; i < _rxBuffer.Occupant; i++)
             }

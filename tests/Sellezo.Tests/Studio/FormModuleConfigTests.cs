@@ -240,6 +240,27 @@ namespace Sellezo.Tests.Studio
         }
 
         [Fact]
+        public void WriteLocal_OnlyChangedWithNoChanges_WritesTheWholeFile()
+        {
+            using (var standIn = new StandIn())
+            {
+                var path = Path.Combine(_dir, "file.xml");
+                var config = ModuleConfig.Defualt_TelvaNix868_30;
+                config.Items["NM"].ParamValue = 4;
+                config.Write(path);
+                OnUi(async () =>
+                {
+                    _form.OpenFile(path);
+
+                    await _form.WriteLocal(standIn.Port, 9600, false, false, "AC", true);
+
+                    Assert.Equal("Ready", Status);
+                });
+                Assert.Equal(4, OnModule(standIn.Port, "NM"));
+            }
+        }
+
+        [Fact]
         public void WriteRemote_WritesTheNode()
         {
             using (var standIn = new StandIn())
