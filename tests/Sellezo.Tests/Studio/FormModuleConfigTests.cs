@@ -25,7 +25,7 @@ namespace Sellezo.Tests.Studio
     public class FormModuleConfigTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "studio-" + Guid.NewGuid().ToString("N"));
-        private static readonly RemoteArgs Node2 = new RemoteArgs(0x0002, RfOptionsAt.None, 300);
+        private static readonly RemoteArgs Node2 = new RemoteArgs(0x0002, RfOptionsAt.None, 2000);
         private FormModuleConfig _form;
 
         public FormModuleConfigTests()

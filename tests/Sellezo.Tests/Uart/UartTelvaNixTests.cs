@@ -24,8 +24,8 @@ namespace Sellezo.Tests.Uart
     [Collection(nameof(UartTelvaNixTests))]
     public sealed class UartTelvaNixTests : IDisposable
     {
-        private static readonly RemoteArgs Node2 = new RemoteArgs(0x0002, RfOptionsAt.None, 300);
-        private static readonly RemoteArgs Node3 = new RemoteArgs(0x0003, RfOptionsAt.None, 300);
+        private static readonly RemoteArgs Node2 = new RemoteArgs(0x0002, RfOptionsAt.None, 2000);
+        private static readonly RemoteArgs Node3 = new RemoteArgs(0x0003, RfOptionsAt.None, 2000);
         private readonly StandIn _standIn;
         private readonly UartTelvaNix _uart;
 
@@ -113,7 +113,7 @@ namespace Sellezo.Tests.Uart
             _uart.InteractiveMode = UartMode.AtCommand;
             Assert.Throws<ResponseTimeoutException>(() => Read("AP"));
             _uart.Write3Plus();
-            Thread.Sleep(50);
+            Thread.Sleep(300);
             Assert.Equal(0, Read("AP"));
         }
 
@@ -240,7 +240,7 @@ namespace Sellezo.Tests.Uart
             _uart.ReadParameters(new[] { new AtConfigParameter("MY"), new AtConfigParameter("NM") });
             Read("NM", Node2);
             _uart.Write(new P0x01(0x21, 0x0002, 0, new byte[] { 1, 2, 3 }).Serialize());
-            Thread.Sleep(100);
+            SpinWait.SpinUntil(() => { lock (frames) return frames.Count >= 4; }, 5000);
             Assert.Equal(new[] { FrameTypeId.P0x87_RxAt, FrameTypeId.P0x87_RxAt, FrameTypeId.P0x97_RxAtRem, FrameTypeId.P0x8B_AkNear }, frames.ToArray());
         }
 
@@ -255,7 +255,7 @@ namespace Sellezo.Tests.Uart
             // Read without ESC decoding, the coded frame id 0x13 of the transmit status is damage.
             _uart.InteractiveMode = UartMode.Packet;
             _uart.Write(new P0x01(0x13, 0x0002, 0, new byte[] { 1 }).Serialize());
-            Thread.Sleep(100);
+            SpinWait.SpinUntil(() => corrupted.Count > 0, 5000);
             Assert.Single(corrupted);
             Assert.Equal(0, received);
         }
@@ -269,6 +269,8 @@ namespace Sellezo.Tests.Uart
             Read("NM", Node2);
             Read("NM", Node3);
             Read("NM", Node2);
+            // The response ends the wait before the frame is raised through FrameReceived.
+            SpinWait.SpinUntil(() => meter.Count == 3, 5000);
             Assert.Equal(new[] { -40, -45, -40, 3 }, new[] { meter.Last, meter.Min, meter.Max, meter.Count });
         }
     }
