@@ -26,9 +26,8 @@ namespace Sellezo.MbStudio
             }
 
             int filterIndex = Properties.Settings.Default.ConfigFilesExtensionIndex;
-            // The open dialog accepts only the XML and JSON filters (1 or 2); a saved "All Files"
-            // choice of 3 falls back to XML.
-            if (filterIndex < 1 || filterIndex > 2)
+            // FilterIndex is 1-based over the three filter pairs, so "All Files" is 3.
+            if (filterIndex < 1 || filterIndex > 3)
             {
                 filterIndex = 1;
             }

@@ -171,6 +171,7 @@ namespace Sellezo.MbStudio
 				settings.BaudRate = (int)tscboBaud.SelectedItem;
 			Properties.Settings.Default.RemoteAddress = (ushort)nudDid.Value;
 			Properties.Settings.Default.Fid = (byte)nudFid.Value;
+			settings.UseCtsRts = tsbUseCtsRts.Checked;
 			settings.Save();
 		}
 
@@ -246,9 +247,9 @@ namespace Sellezo.MbStudio
 				// Detached while the baud combo is set so that TscboBaud_SelectedIndexChanged does
 				// not push the value back into _serialStar. EnableMode has already switched the
 				// port speed, and echoing it would write the baud rate a second time.
-				tscboBaud.ComboBox.SelectedIndexChanged -= TscboBaud_SelectedIndexChanged;
+				tscboBaud.SelectedIndexChanged -= TscboBaud_SelectedIndexChanged;
 				tscboBaud.ComboBox.SelectedItem = baudIndex;
-				tscboBaud.ComboBox.SelectedIndexChanged += TscboBaud_SelectedIndexChanged;
+				tscboBaud.SelectedIndexChanged += TscboBaud_SelectedIndexChanged;
 				RefreshPortTitle();
 			}
 			catch(Exception exc)

@@ -30,7 +30,7 @@ namespace Sellezo.SerialStarSdk
         /// Bits outside this mask are cleared from the options before storage, so unknown bits
         /// never round-trip.
         /// </summary>
-        private const Int32 OPT_BITS  = 0b01110001;
+        private const Int32 OPT_BITS  = 0b01110011;
         /// <summary>
         /// 39 data bytes plus the 4 header bytes and the OPT byte give 44, within Packet's 45-byte
         /// limit for the type-to-data span.
@@ -48,9 +48,7 @@ namespace Sellezo.SerialStarSdk
             ThrowIfWrongFrameTypeId(ft);
 
             Byte opt = data[OPTS_POS];
-            // Returns null when the frame has no data bytes, and the constructor then throws
-            // ArgumentNullException. A 0x01 or 0x10 frame therefore needs at least one data byte
-            // to parse.
+            // Returns an empty array when the frame has no data bytes.
             Byte[] dat = Packet.GetPayloadData(data, DATA_POS);
 
             return new P0x01(ft, fid, did, opt, dat);
@@ -71,7 +69,7 @@ namespace Sellezo.SerialStarSdk
                 throw new ArgumentOutOfRangeException($"Payload data length for the frame 0x01/0x10 can't be greater than MAX_PAYLOAD:{MAX_PAYLOAD}.");
             }
 
-            // For example, opt 0xFF is stored as 0x71.
+            // For example, opt 0xFF is stored as 0x73.
             Options = (RfOptions)(Byte)(opt & OPT_BITS);
             PayloadData = payloadData;
         }

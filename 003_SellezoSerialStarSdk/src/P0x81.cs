@@ -29,7 +29,7 @@ namespace Sellezo.SerialStarSdk
 
             PacketSidRssiOption.Parse(data, out sid, out rssi, out options);
 
-            // Returns null when there are no data bytes. Serialize would then throw in AddRange.
+            // Returns an empty array when there are no data bytes.
             Byte[] payloadData = Packet.GetPayloadData(data, DATA_POS);
 
             return new P0x81(sid, rssi, options, payloadData);

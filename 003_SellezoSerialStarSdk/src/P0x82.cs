@@ -54,8 +54,7 @@ namespace Sellezo.SerialStarSdk
             UInt16 hop = Packet.GetAddressId(data, HOP_POS);
              
 
-            // Returns null when there are no data bytes. Serialize then passes null to AddRange,
-            // which throws, so a parsed frame with an empty payload cannot be serialized back.
+            // Returns an empty array when there are no data bytes.
             Byte[] payloadData = Packet.GetPayloadData(data, DATA_POS);
 
             // Always tagged as 0x82. P0x90.Parse rebuilds the object to get the 0x90 type.

@@ -173,12 +173,12 @@ namespace Sellezo.SerialStarSdk
 
 
         /// <summary>
-        /// Copies from dataPos up to, but not including, the checksum. Returns null, never an empty
-        /// array, when there are no data bytes.
+        /// Copies from dataPos up to, but not including, the checksum. Returns an empty array when
+        /// there are no data bytes.
         /// </summary>
         internal static Byte[] GetPayloadData(Byte[] full, Int32 dataPos)
         {
-            Byte[] payloadData = null;
+            Byte[] payloadData = new Byte[0];
 
             Int32 dataLength = full.Length - 1 - dataPos;
             if (dataLength > 0)

@@ -52,9 +52,8 @@ namespace Sellezo.SerialStarSdk.Uart
             {
                 if (src[i] == pattern[0])
                 {
-                    // The bound is the array length, not the occupancy, so a match may read zeroed
-                    // bytes past the occupied data.
-                    if (src.Length < (i + pattern.Length))
+                    // A match must end within the occupied data.
+                    if (srcOccupancy < (i + pattern.Length))
                     {
                         break;
                     }
@@ -124,13 +123,13 @@ namespace Sellezo.SerialStarSdk.Uart
                 this.Discard();
                 throw new UartRxBefferOverflowException(ERR_MSG_OVERFLOW);
             }
-            // A len of 0 takes this branch and still reads tmp[0] and counts one byte.
+            // A len of 0 adds nothing.
             if (len > 1)
             {
                 System.Array.Copy(tmp, 0, this.Data, this.Occupancy, len);
                 this.Occupancy += len;
             }
-            else
+            else if (len == 1)
             {
                 this.Data[this.Occupancy] = tmp[0];
                 this.Occupancy += 1;

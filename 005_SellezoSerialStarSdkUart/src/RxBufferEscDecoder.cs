@@ -37,8 +37,8 @@ namespace Sellezo.SerialStarSdk.Uart
 
         public override void Explain(byte[] tmp, int len)
         {
-            // A len of 0 makes this index -1 and throws.
-            if (tmp[len - 1] == SUBST)
+            // A len of 0 adds nothing.
+            if (len > 0 && tmp[len - 1] == SUBST)
             {
                 if (!_edgeEsc.СanExplain(len))
                 {
@@ -81,6 +81,7 @@ namespace Sellezo.SerialStarSdk.Uart
                         Data[j] = Data[j + 1];
                     }
                     this.Occupancy -= 1;
+                    Data[this.Occupancy] = 0;
                 }//(Data[i] == SUBST)
             }
         }

@@ -145,9 +145,10 @@ namespace Sellezo.SerialStarSdk.Uart
                         _tmp[i] = 0;
                     }
                 }                
-                // BytesToRead is read again here, so len can differ from the value checked above;
-                // OnDataReceived gets the shared buffer, which is overwritten by the next event.
-                var len = port.Read(_tmp, 0, port.BytesToRead);                
+                // BytesToRead is read again here, so len can differ from the value checked above,
+                // but never exceeds the buffer; OnDataReceived gets the shared buffer, which is
+                // overwritten by the next event.
+                var len = port.Read(_tmp, 0, Math.Min(_tmp.Length, port.BytesToRead));                
                 OnDataReceived(_tmp, len);
             }
         }

@@ -74,6 +74,7 @@ namespace Sellezo.SerialStarSdk.Uart
                 ThrowWrongModeCall(mode);
             }
 
+            var interactiveMode = InteractiveMode;
             try
             {
                 // Quick try initial baud rate, return early if it succeeds
@@ -97,7 +98,16 @@ namespace Sellezo.SerialStarSdk.Uart
 
             // Prepend the initial baud rate to the list, but ensure it only occurs once
             var rates = SortBaudRates(baudRates, BaudRate);
-            DoSequence(mode, rates);
+            try
+            {
+                DoSequence(mode, rates);
+            }
+            catch (UartEnableModeException)
+            {
+                // As in EnterCm, a failure restores the mode held before the call.
+                InteractiveMode = interactiveMode;
+                throw;
+            }
 
             return BaudRate;
         }
@@ -678,7 +688,7 @@ namespace Sellezo.SerialStarSdk.Uart
         /// <summary>
         /// Reads B1 and VR and parses VR by mode; packet mode requires exactly 9 bytes. On any
         /// status error the board is taken from B1 (1 selects ESP, else PRO) with an unknown
-        /// version.
+        /// version. Returns null when cancelled.
         /// </summary>
         public Firmware ReadFirmware(RemoteArgs ra = null)
         {
@@ -690,6 +700,7 @@ namespace Sellezo.SerialStarSdk.Uart
             {
                 ReadParameter(b1Cmd, ra);
                 ReadSupervised(vrCmd, ra);
+                if (IsCancellationRequested) return result;
 
                 switch (InteractiveMode)
                 {
@@ -721,11 +732,13 @@ namespace Sellezo.SerialStarSdk.Uart
 
         /// <summary>
         /// The pin assignment is dropped before reading, so those items are not requested; Flush is
-        /// called after all values are read.
+        /// called after all values are read. Returns null when the firmware read is cancelled.
         /// </summary>
         public IModuleConfig ReadModuleConfig(RemoteArgs ra = null)
         {
-            var result = ModuleConfig.Create(ReadFirmware(ra));
+            var firmware = ReadFirmware(ra);
+            if (firmware == null) return null;
+            var result = ModuleConfig.Create(firmware);
             result.DropPinAssignment();
             ReadParameters(result.Items.Values, ra);
             ((IShadow)result).Flush();
@@ -741,6 +754,7 @@ namespace Sellezo.SerialStarSdk.Uart
         public void WriteModuleConfig(IModuleConfig moduleConfig, IAtSupervised finalize = null, bool onlyChanged = false, RemoteArgs ra = null)
         {
             var firmware = ReadFirmware(ra);
+            if (firmware == null) return;
             if ((firmware.BoardId != moduleConfig.Firmware.BoardId) || (firmware.FwVersion < moduleConfig.Firmware.FwVersion))
             {
                 throw new IncompatibleConfigurationsException(moduleConfig, firmware);

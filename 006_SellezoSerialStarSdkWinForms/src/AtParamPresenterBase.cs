@@ -32,22 +32,18 @@ namespace Sellezo.SerialStarSdk.WinForms
 
         public virtual void ModuleConfigChanged( IModuleConfig moduleConfig )
         {
-            if ( moduleConfig == null )
+            // The parameter of the previous config is let go first, so a config without the
+            // mnemonic leaves the control disabled.
+            if ( _at != null )
             {
-                if ( _at != null )
-                {
-                    _at.ParamValueChanged -= At_ParamValueChanged;
-                    _at = null;
-                }
+                _at.ParamValueChanged -= At_ParamValueChanged;
+                _at = null;
             }
-            else
+            if ( moduleConfig != null )
             {
                 if ( moduleConfig.Items.ContainsKey( _mnemonic ) )
                 {
                     _at = moduleConfig.Items[_mnemonic];
-                    // The handler is removed and then added, so repeated calls leave only one
-                    // subscription.
-                    _at.ParamValueChanged -= At_ParamValueChanged;
                     _at.ParamValueChanged += At_ParamValueChanged;
                 }
                 else if ( ( int ) moduleConfig.Firmware.FwVersion >= 48 )

@@ -40,6 +40,9 @@ namespace Sellezo.SerialStarSdk.WinForms
 
         private void ValueHolder_ValueChanged( object sender, System.EventArgs e )
         {
+            // A disabled box is set only from code, which must not change the parameter.
+            if ( !_valueHolder.Enabled )
+                return;
             int newValue = (int)(sender as NumericUpDownEx).Value;
             ControlValueChanged( newValue );
         }

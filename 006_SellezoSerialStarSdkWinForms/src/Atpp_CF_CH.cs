@@ -17,6 +17,8 @@ namespace Sellezo.SerialStarSdk.WinForms
         private Label                   _lblCf;
         private Label                   _lblCh;
 
+        private IModuleConfig           _moduleConfig;
+
         /// <summary>
         /// Index 0 means CF is used directly, so its entry is never read. Indexes 1..5 are the
         /// fixed channel frequencies in Hz.
@@ -51,6 +53,7 @@ namespace Sellezo.SerialStarSdk.WinForms
 
         public void ModuleConfigChanged( IModuleConfig moduleConfig )
         {
+            _moduleConfig = moduleConfig;
             _cf.ModuleConfigChanged( moduleConfig );
             _ch.ModuleConfigChanged( moduleConfig );
             if ( moduleConfig != null )
@@ -63,8 +66,8 @@ namespace Sellezo.SerialStarSdk.WinForms
         }
 
         /// <summary>
-        /// CF is editable only for "CF directly". For a channel, the number box shows that
-        /// channel's frequency.
+        /// CF is editable only for "CF directly", and the number box then shows CF. For a channel,
+        /// it shows that channel's frequency and CF keeps its value.
         /// </summary>
         private void RefreshCfCh()
         {
@@ -76,6 +79,8 @@ namespace Sellezo.SerialStarSdk.WinForms
                 _nud.ResetText();
             else if ( _cbo.SelectedIndex > 0 )
                 _nud.Value = _cfValues[_cbo.SelectedIndex];
+            else
+                _cf.ModuleConfigChanged( _moduleConfig );
         }
 
     } /// < class Atpp_CF_CH / >

@@ -26,6 +26,8 @@ namespace Sellezo.SerialStarSdk.WinForms
 
         public void ModuleConfigChanged( IModuleConfig moduleConfig )
         {
+            if ( _moduleConfig != null )
+                _moduleConfig.PinoutConfig.PinoutChanged -= AtCommand_ParamValueChanged;
             _moduleConfig = moduleConfig;
             if ( _moduleConfig == null )
             {
@@ -35,9 +37,6 @@ namespace Sellezo.SerialStarSdk.WinForms
             else
             {
                 EnablePwms();
-                // Unsubscribing before subscribing keeps the handler single when the same config
-                // is applied again.
-                _moduleConfig.PinoutConfig.PinoutChanged -= AtCommand_ParamValueChanged;
                 _moduleConfig.PinoutConfig.PinoutChanged += AtCommand_ParamValueChanged;
             }
         }

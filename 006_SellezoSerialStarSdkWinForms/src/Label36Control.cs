@@ -102,7 +102,7 @@ namespace Sellezo.SerialStarSdk.WinForms
 
     protected void DrawPinNumber(Graphics g, int pinNumber, Element colors)
     {
-      var f = new StringFormat(StringFormatFlags.NoClip)
+      using var f = new StringFormat(StringFormatFlags.NoClip)
       {
         LineAlignment = StringAlignment.Near,
         Alignment = StringAlignment.Center
@@ -120,7 +120,7 @@ namespace Sellezo.SerialStarSdk.WinForms
 
     protected void DrawLabel(Graphics g, IPin pin, Element colors)
     {
-      var f = new StringFormat(StringFormatFlags.NoClip)
+      using var f = new StringFormat(StringFormatFlags.NoClip)
       {
         LineAlignment = StringAlignment.Near,
         Alignment = pin.IsLeftSide ? StringAlignment.Far : StringAlignment.Near

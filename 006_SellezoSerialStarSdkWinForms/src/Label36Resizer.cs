@@ -24,7 +24,7 @@ namespace Sellezo.SerialStarSdk.WinForms
         /// </summary>
         internal Label36Resizer( Graphics g, Font font, SizeF clientArea )
         {
-            var  format = new StringFormat( StringFormatFlags.NoClip );
+            using var  format = new StringFormat( StringFormatFlags.NoClip );
             format.LineAlignment = StringAlignment.Near;
             format.Alignment = StringAlignment.Center;
             // A two-digit sample sizes every pin number cell, so numbers of three or more digits

@@ -135,8 +135,8 @@ namespace Sellezo.SerialStarSdk.Config
 
         public override int GetHashCode()
         {
-            // This uses the dictionary's reference hash, while Equals compares values.
-            return 243945761 ^ Items.GetHashCode();
+            // Built from each mnemonic and its value, as Equals compares them, in any order.
+            return Items.Values.Aggregate(243945761, (hash, x) => hash ^ (x.Mnemonic.GetHashCode() * 31 + x.ParamValue));
         }
 
         public override bool Equals(object obj)

@@ -67,6 +67,9 @@ namespace Sellezo.Tests.Sdk
             Assert.Equal(new byte[] { 0x7E, 0x00, 0x06, 0x07, 0x01, 0x4D, 0x59, 0x12, 0x34, 0x0B },
                 new P0x07(1, "MY", 0x1234, 2).Serialize());
 
+            var broadcast = (P0x01)Packet.ParseAny(new P0x01(1, 0xFFFF, 0x03, new byte[] { 1 }).Serialize());
+            Assert.Equal(RfOptions.DisabledAcknowledge | RfOptions.BroadcastFrame, broadcast.Options);
+
             var rem = (P0x17)Packet.ParseAny(new P0x17(7, 0x0102, RfOptionsAt.StoreNvMemory, "CF", 868749756, 4).Serialize());
             Assert.Equal((7, (ushort)0x0102, RfOptionsAt.StoreNvMemory, "CF", 868749756, 4),
                 (rem.Fid, rem.DestinationId, rem.Options, rem.Mnemonic, rem.ParamValue.Value, rem.PackLength));

@@ -45,6 +45,20 @@ namespace Sellezo.Tests.Sdk
         }
 
         [Fact]
+        public void EqualityOperatorsAndHashFollowEquals()
+        {
+            Pin noPin = null;
+            PinoutConfig noPinout = null;
+            Assert.True(noPin == null);
+            Assert.False(noPinout != null);
+
+            var first = (PinoutConfig)ModuleConfig.Defualt_TelvaNix868_30.PinoutConfig;
+            var second = (PinoutConfig)ModuleConfig.Defualt_TelvaNix868_30.PinoutConfig;
+            Assert.True(first == second);
+            Assert.Contains(second, new System.Collections.Generic.HashSet<PinoutConfig> { first });
+        }
+
+        [Fact]
         public void Pin15IsAssignableOnlyOnMb30()
         {
             var mb20 = ModuleConfig.Defualt_TelvaNix868_20.PinoutConfig;

@@ -21,5 +21,20 @@ namespace Sellezo.Tests.Uart
 
             Assert.Equal(data, ((P0x81)Assert.Single(packets)).PayloadData);
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void EmptyRead_AddsNothing(bool enableEscDecoder)
+        {
+            var frame = new P0x81(0x0002, 0x40, RfOptions.None, new byte[] { 1 }).Serialize();
+            var packets = new List<IPacket>();
+            var splitter = new RxSplitterPm(packets.Add, enableEscDecoder: enableEscDecoder);
+
+            splitter.DataReceived(frame, 0);
+            splitter.DataReceived(frame);
+
+            Assert.Single(packets);
+        }
     }
 }

@@ -108,19 +108,20 @@ namespace Sellezo.Tests.WinForms
         }
 
         [Fact]
-        public void Atpp_CF_CH_AChannelSetsCfAndCfDirectlyEnablesIt()
+        public void Atpp_CF_CH_AChannelShowsItsFrequencyAndCfDirectlyShowsCf()
         {
             var nud = Host(new NumericUpDownEx());
             var cbo = Host(new ComboBox());
+            _config.Items["CF"].ParamValue = 868500000;
             new Atpp_CF_CH(Host(new Label()), nud, Host(new Label()), cbo).ModuleConfigChanged(_config);
             Assert.Equal((1, 868749756m, false), (cbo.SelectedIndex, nud.Value, nud.Enabled));
 
             cbo.SelectedIndex = 3;
-            Assert.Equal((3, 868949707), (_config.Items["CH"].ParamValue, _config.Items["CF"].ParamValue));
-            Assert.False(nud.Enabled);
+            Assert.Equal((3, 868500000), (_config.Items["CH"].ParamValue, _config.Items["CF"].ParamValue));
+            Assert.Equal((868949707m, false), (nud.Value, nud.Enabled));
 
             cbo.SelectedIndex = 0;
-            Assert.Equal((0, true), (_config.Items["CH"].ParamValue, nud.Enabled));
+            Assert.Equal((0, 868500000m, true), (_config.Items["CH"].ParamValue, nud.Value, nud.Enabled));
         }
 
         [Fact]
@@ -186,6 +187,7 @@ namespace Sellezo.Tests.WinForms
                 new AtppNumericUpDown("PT", Host(new Label()), pt, true),
                 new AtppNumericUpDown("MY", Host(new Label()), my, true),
             });
+            presenter.Default(FwBoardId.TelvaNix868_30, FwVersionId.Build30);
             presenter.Default(FwBoardId.TelvaNix868_30, FwVersionId.Unknown);
             Assert.Equal((false, true), (pt.Enabled, my.Enabled));
         }

@@ -20,7 +20,7 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 		/// </summary>
 		public override   int  GetHashCode() =>   220682846 ^  Assignment.GetHashCode();
 		public override bool     Equals(object obj)         => !(obj == null) && obj is Pin && Equals((Pin)obj);
-		public static   bool operator ==(Pin a, Pin b) => !((object)a == null) &&      a.Equals(b);
+		public static   bool operator ==(Pin a, Pin b) => (object)a == null ? (object)b == null : a.Equals(b);
 		public static   bool operator !=(Pin a, Pin b) => !(a == b);
 
 		public bool Equals(Pin other)

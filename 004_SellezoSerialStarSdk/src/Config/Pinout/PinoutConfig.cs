@@ -11,15 +11,15 @@ namespace Sellezo.SerialStarSdk.Config.Pinout
 	/// </summary>
 	public class PinoutConfig : IPinoutConfig
 	{
-		public override   int  GetHashCode() =>   243411045 ^  AssignablePins.GetHashCode();
+		public override   int  GetHashCode() =>   243411045 ^  AssignablePins.Aggregate(0, (hash, pin) => hash * 31 + pin.GetHashCode());
 		/// <summary>
 		/// Compares only the assignable pins, and does so in the order of the dictionary.
 		/// </summary>
 		public override bool     Equals(object obj)         => !(obj == null)    && obj is PinoutConfig && Equals((PinoutConfig)obj);
 		/// <summary>
-		/// A null left operand always gives false, even when both sides are null.
+		/// Two nulls are equal; a null and a config are not.
 		/// </summary>
-		public static   bool operator ==(PinoutConfig a, PinoutConfig b) => !((object)a == null) &&         a.Equals(b);
+		public static   bool operator ==(PinoutConfig a, PinoutConfig b) => (object)a == null ? (object)b == null : a.Equals(b);
 		public static   bool operator !=(PinoutConfig a, PinoutConfig b) =>   !(a == b);
 
 		public bool Equals(PinoutConfig other)
