@@ -36,9 +36,9 @@ namespace Sellezo.MbStudio
         public ushort RemoteAddress
         {
             // The spinner is hexadecimal and capped at 65534, so the cast never overflows; the
-            // default 43707 appears as AABB.
+            // default 43707 appears as AABB. The terminal's broadcast 0xFFFF is shown as the cap.
             get => (ushort)nudDid.Value;
-            set => nudDid.Value = value;
+            set => nudDid.Value = System.Math.Min(value, nudDid.Maximum);
         }
 
         public int TimeoutMs

@@ -154,7 +154,8 @@ namespace Sellezo.MbStudio
 			btnSend.Click += BtnSend_Click;
 			llbClearInOutLog.Click += ClearInOutLog_Click;
 			EnableControls(false);
-			nudDid.Value = Properties.Settings.Default.RemoteAddress;
+			// The remote dialogs also save address 0, which this spinner starts above.
+			nudDid.Value = Math.Max(Properties.Settings.Default.RemoteAddress, nudDid.Minimum);
 			nudFid.Value = Properties.Settings.Default.Fid;
 			tsbUseCtsRts.Checked = Properties.Settings.Default.UseCtsRts;
 		}

@@ -49,8 +49,9 @@ namespace Sellezo.MbStudio
     public UInt16 RemoteAddress
     {
       // The spinner is hexadecimal and capped at 65534, so the cast to UInt16 cannot overflow.
+      // The terminal's broadcast 0xFFFF is shown as the cap.
       get { return (UInt16)nudDid.Value; }
-      set { nudDid.Value = value; }
+      set { nudDid.Value = Math.Min(value, nudDid.Maximum); }
     }
 
     public Int32 TimeoutMs

@@ -309,6 +309,42 @@ namespace Sellezo.Tests.Studio
         }
 
         [Fact]
+        public void RemoteAddress_SavedByOneWindow_OpensTheOthers()
+        {
+            // The settings are internal to the program; the windows share RemoteAddress.
+            var settings = (System.Configuration.ApplicationSettingsBase)typeof(FormModuleConfig).Assembly
+                .GetType("Sellezo.MbStudio.Properties.Settings").GetProperty("Default").GetValue(null);
+            var saved = settings["RemoteAddress"];
+            try
+            {
+                OnUi(() =>
+                {
+                    // The terminal's broadcast 0xFFFF: both remote dialogs open (and are closed).
+                    _form.NewDefault(FwBoardId.TelvaNix868_30);
+                    settings["RemoteAddress"] = (ushort)0xFFFF;
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (s, e) => Application.OpenForms.OfType<FormSerialPortBase>().ToList().ForEach(x => x.Close());
+                    timer.Start();
+                    var module = (ToolStripMenuItem)_form.MainMenuStrip.Items["tsmiModule"];
+                    foreach (var item in new[] { "tsmiWriteRemote", "tsmiResetRemote" })
+                    {
+                        module.DropDownItems[item].PerformClick();
+                        Assert.Equal("Cancelled", Status);
+                    }
+                    timer.Dispose();
+
+                    // The dialogs' address 0: the terminal opens.
+                    settings["RemoteAddress"] = (ushort)0;
+                    _form.OpenTerminal().Dispose();
+                });
+            }
+            finally
+            {
+                settings["RemoteAddress"] = saved;
+            }
+        }
+
+        [Fact]
         public void Failures_EndInTheStatusLine()
         {
             using (var standIn = new StandIn())
