@@ -116,6 +116,19 @@ namespace Sellezo.Tests.Studio
 
         private string Source => Find<Label>("lblSource").Text;
 
+        private ToolStripMenuItem Module => (ToolStripMenuItem)_form.MainMenuStrip.Items["tsmiModule"];
+
+        /// <summary>
+        /// Closes each port dialog that the menu shows, as a user cancels it.
+        /// </summary>
+        private static IDisposable ClosePortDialogs()
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) => Application.OpenForms.OfType<FormSerialPortBase>().ToList().ForEach(x => x.Close());
+            timer.Start();
+            return timer;
+        }
+
         [Fact]
         public void NewDefault_ShowsTheDefaultConfigOfEachBoard()
         {
@@ -322,16 +335,14 @@ namespace Sellezo.Tests.Studio
                     // The terminal's broadcast 0xFFFF: both remote dialogs open (and are closed).
                     _form.NewDefault(FwBoardId.TelvaNix868_30);
                     settings["RemoteAddress"] = (ushort)0xFFFF;
-                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                    timer.Tick += (s, e) => Application.OpenForms.OfType<FormSerialPortBase>().ToList().ForEach(x => x.Close());
-                    timer.Start();
-                    var module = (ToolStripMenuItem)_form.MainMenuStrip.Items["tsmiModule"];
-                    foreach (var item in new[] { "tsmiWriteRemote", "tsmiResetRemote" })
+                    using (ClosePortDialogs())
                     {
-                        module.DropDownItems[item].PerformClick();
-                        Assert.Equal("Cancelled", Status);
+                        foreach (var item in new[] { "tsmiWriteRemote", "tsmiResetRemote" })
+                        {
+                            Module.DropDownItems[item].PerformClick();
+                            Assert.Equal("Cancelled", Status);
+                        }
                     }
-                    timer.Dispose();
 
                     // The dialogs' address 0: the terminal opens.
                     settings["RemoteAddress"] = (ushort)0;
@@ -373,12 +384,8 @@ namespace Sellezo.Tests.Studio
                     Assert.Equal(SourceOfСonfiguration.Default, _form.Config.Source);
 
                     // A cancelled dialog: the port dialog of "Read Local Module" is closed.
-                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                    timer.Tick += (s, e) => Application.OpenForms.OfType<FormSerialPortBase>().ToList().ForEach(x => x.Close());
-                    timer.Start();
-                    var module = (ToolStripMenuItem)_form.MainMenuStrip.Items["tsmiModule"];
-                    module.DropDownItems["tsmiReadLocal"].PerformClick();
-                    timer.Dispose();
+                    using (ClosePortDialogs())
+                        Module.DropDownItems["tsmiReadLocal"].PerformClick();
                     Assert.Equal("Cancelled", Status);
                 });
             }
