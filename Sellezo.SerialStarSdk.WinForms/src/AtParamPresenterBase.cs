@@ -46,7 +46,7 @@ namespace Sellezo.SerialStarSdk.WinForms
                     _at = moduleConfig.Items[_mnemonic];
                     _at.ParamValueChanged += At_ParamValueChanged;
                 }
-                else if ( ( int ) moduleConfig.Firmware.FwVersion >= 48 )
+                else if ( moduleConfig.Firmware.FwVersion >= FwVersionId.Build30 )
                 {
                     var exMessage = "ModuleConfig is not contains the key {0} for presenter item type {1}.";
                     throw new System.InvalidOperationException( string.Format( exMessage, _mnemonic, _valueHolder.GetType() ) );
