@@ -54,7 +54,7 @@ namespace Sellezo.SerialStarSdk.WinForms
         {
             for ( int i = 0; i < _nudPwm.Length; ++i )
             {
-                if ( _moduleConfig.PinoutConfig.AssignablePins.Any( x => ( int ) x.PinMode == 0x11 + i ) )
+                if ( _moduleConfig.PinoutConfig.AssignablePins.Any( x => ( int ) x.PinMode == ( int ) PinMode.Pwm1 + i ) )
                     _nudPwm[i].ModuleConfigChanged( _moduleConfig );
                 else
                     _nudPwm[i].ModuleConfigChanged( null );
