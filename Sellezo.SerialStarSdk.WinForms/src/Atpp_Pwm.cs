@@ -27,7 +27,7 @@ namespace Sellezo.SerialStarSdk.WinForms
         public void ModuleConfigChanged( IModuleConfig moduleConfig )
         {
             if ( _moduleConfig != null )
-                _moduleConfig.PinoutConfig.PinoutChanged -= AtCommand_ParamValueChanged;
+                _moduleConfig.PinoutConfig.PinoutChanged -= PinoutConfig_PinoutChanged;
             _moduleConfig = moduleConfig;
             if ( _moduleConfig == null )
             {
@@ -37,11 +37,11 @@ namespace Sellezo.SerialStarSdk.WinForms
             else
             {
                 EnablePwms();
-                _moduleConfig.PinoutConfig.PinoutChanged += AtCommand_ParamValueChanged;
+                _moduleConfig.PinoutConfig.PinoutChanged += PinoutConfig_PinoutChanged;
             }
         }
 
-        private void AtCommand_ParamValueChanged( object sender, System.EventArgs e )
+        private void PinoutConfig_PinoutChanged( object sender, System.EventArgs e )
         {
             EnablePwms();
         }
