@@ -82,18 +82,18 @@ namespace Sellezo.SerialStarSdk.WinForms
                     y = _sc.LQ_FN.Y + ( ( _sc.NSZ.Height + _sc.ROWSP ) * rowOffs );
                     break;
                 case ChipSide.BottomLeft:
-                    colOffs = pinNum - 13 - 0x01;
+                    colOffs = pinNum - Scale.LQ_AGE - 0x01;
                     x = _sc.MQ_FN.X + ( ( _sc.NSZ.Width + _sc.COLSP ) * colOffs );
                     y = _sc.MQ_FN.Y;
                     break;
                 case ChipSide.BottomRight:
-                    colOffs = pinNum - 18 - 0x01;
+                    colOffs = pinNum - Scale.MQ_AGE - 0x01;
                     x = _sc.NQ_FN.X + ( ( _sc.NSZ.Width + _sc.COLSP ) * colOffs );
                     y = _sc.NQ_FN.Y;
                     break;
                 case ChipSide.Right:
                     // Pin 36 gives row 0 and pin 24 gives row 12.
-                    rowOffs = ( pinNum - 36 ) * -1;
+                    rowOffs = ( pinNum - Scale.RQ_AGE ) * -1;
                     x = _sc.RQ_FN.X;
                     y = _sc.RQ_FN.Y + ( ( _sc.NSZ.Height + _sc.ROWSP ) * rowOffs );
                     break;
@@ -137,19 +137,19 @@ namespace Sellezo.SerialStarSdk.WinForms
                     y = _sc.LQ_FL.Y;
                     break;
                 case ChipSide.BottomLeft:
-                    rowOffs = pinNum - 13 - 0x01;
+                    rowOffs = pinNum - Scale.LQ_AGE - 0x01;
                     x = _sc.MQ_FL.X;
                     y = _sc.MQ_FL.Y;
                     break;
                 case ChipSide.BottomRight:
                     // Pin 23 takes row 0 and pin 19 row 4, so the bottom-right labels are stacked
                     // in reverse order.
-                    rowOffs = ( pinNum - 23 ) * -1;
+                    rowOffs = ( pinNum - Scale.NQ_AGE ) * -1;
                     x = _sc.NQ_FL.X;
                     y = _sc.NQ_FL.Y;
                     break;
                 case ChipSide.Right:
-                    rowOffs = ( pinNum - 36 ) * -1;
+                    rowOffs = ( pinNum - Scale.RQ_AGE ) * -1;
                     x = _sc.RQ_FL.X;
                     y = _sc.RQ_FL.Y;
                     break;
