@@ -110,11 +110,9 @@ namespace Sellezo.SerialStarSdk.WinForms
             {
                 case StringAlignment.Near: return point;
                 case StringAlignment.Far:
-                    point = new PointF( rect.X + _sc.NSZ.Width, rect.Y );
-                    return point;
+                    return new PointF( rect.X + _sc.NSZ.Width, rect.Y );
                 case StringAlignment.Center:
-                    point = new PointF( rect.X + ( _sc.NSZ.Width / 2.0f ), rect.Y );
-                    return point;
+                    return new PointF( rect.X + ( _sc.NSZ.Width / 2.0f ), rect.Y );
                 default:
                     throw new System.ArgumentOutOfRangeException( "alignment" );
             }
