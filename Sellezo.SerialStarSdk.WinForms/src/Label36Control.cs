@@ -32,7 +32,7 @@ namespace Sellezo.SerialStarSdk.WinForms
 
     public virtual void ModuleConfigChanged(IModuleConfig moduleConfig)
     {
-      _pinoutConfig = moduleConfig?.PinoutConfig ?? null;
+      _pinoutConfig = moduleConfig?.PinoutConfig;
       Enabled = _pinoutConfig != null;
       Refresh();
     }
