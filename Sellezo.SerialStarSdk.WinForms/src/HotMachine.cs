@@ -88,16 +88,16 @@ namespace Sellezo.SerialStarSdk.WinForms
 
     internal bool MouseLeave()
     {
-      bool h = HasHover;
+      bool hadHover = HasHover;
       H = NO_ONE;
-      return h;
+      return hadHover;
     }
 
-    internal bool MouseMove(int h)
+    internal bool MouseMove(int pinNumber)
     {
       // Reports whether the hovered pin changed.
-      bool change = H != h;
-      H = h;
+      bool change = H != pinNumber;
+      H = pinNumber;
       return change;
     }
 
