@@ -309,9 +309,9 @@ namespace Sellezo.SerialStarSdk.WinForms
                         this._resizer.GetNumberRect(item.Key),
                         this._resizer.GetLabelRect(item.Key),
                     };
-                    var helper = new GraphicsPath();
-                    helper.AddRectangles(pointsOfInterest);
-                    result.Add(item.Key, helper);
+                    var path = new GraphicsPath();
+                    path.AddRectangles(pointsOfInterest);
+                    result.Add(item.Key, path);
                 }
             }
             return result;
