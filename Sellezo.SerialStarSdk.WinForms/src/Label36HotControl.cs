@@ -268,12 +268,12 @@ namespace Sellezo.SerialStarSdk.WinForms
             if (this.tlpPas != null)
             {
                 RectangleF insideArea = this._resizer.GetInsideArea();
-                var left = Rectangle.Round(insideArea);
+                var area = Rectangle.Round(insideArea);
                 // Centres the panel inside the area; e.g. width 400 at X 10 with the panel 179
                 // wide gives x = 10 + 110 = 120.
-                int x = left.X + (left.Width - this.tlpPas.Width) / 2;
-                left = Rectangle.Round(insideArea);
-                int y = left.Y + (left.Height - this.tlpPas.Height) / 2;
+                int x = area.X + (area.Width - this.tlpPas.Width) / 2;
+                area = Rectangle.Round(insideArea);
+                int y = area.Y + (area.Height - this.tlpPas.Height) / 2;
                 this.tlpPas.Location = new Point(x, y);
             }
         }
