@@ -272,7 +272,6 @@ namespace Sellezo.SerialStarSdk.WinForms
                 // Centres the panel inside the area; e.g. width 400 at X 10 with the panel 179
                 // wide gives x = 10 + 110 = 120.
                 int x = area.X + (area.Width - this.tlpPas.Width) / 2;
-                area = Rectangle.Round(insideArea);
                 int y = area.Y + (area.Height - this.tlpPas.Height) / 2;
                 this.tlpPas.Location = new Point(x, y);
             }
