@@ -52,8 +52,7 @@ namespace Sellezo.SerialStarSdk.WinForms
             if ( ( ( ComboBox ) sender ).SelectedIndex > -1 )
             {
                 // The cast assumes the bound keys are ints.
-                int selValue = ( int ) ( ( ComboBox ) sender ).SelectedValue;
-                ControlValueChanged( selValue );
+                ControlValueChanged( ( int ) ( ( ComboBox ) sender ).SelectedValue );
             }
         }
 

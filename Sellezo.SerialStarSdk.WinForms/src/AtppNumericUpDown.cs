@@ -43,8 +43,7 @@ namespace Sellezo.SerialStarSdk.WinForms
             // A disabled box is set only from code, which must not change the parameter.
             if ( !_valueHolder.Enabled )
                 return;
-            int newValue = (int)(sender as NumericUpDownEx).Value;
-            ControlValueChanged( newValue );
+            ControlValueChanged( (int)(sender as NumericUpDownEx).Value );
         }
 
     } /// < class AtppNumericUpDown / >
