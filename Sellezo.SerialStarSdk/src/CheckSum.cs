@@ -36,7 +36,7 @@ namespace Sellezo.SerialStarSdk
             Int32 sum = 0;
 
             // Starts at offset + 3 to skip SOF and the two length bytes.
-            for(Int32 i = offset + 3; i < offset + len; i++)
+            for(Int32 i = offset + Packet.TYPE_POS; i < offset + len; i++)
             {
                 sum += data[i];
             }
@@ -54,7 +54,7 @@ namespace Sellezo.SerialStarSdk
             Int32 sum = 0;
 
             // Stops before the last byte, so the checksum slot is never added.
-            for(Int32 i = 3; i < data.Length - 1; i++)
+            for(Int32 i = Packet.TYPE_POS; i < data.Length - 1; i++)
             {
                 sum += data[i];
             }

@@ -130,7 +130,7 @@ namespace Sellezo.SerialStarSdk
 
             // The declared length must equal the actual span, so trailing or missing bytes are
             // rejected.
-            Int32 meta = Packet.GetLength(data, 0x01);
+            Int32 meta = Packet.GetLength(data, LEN_POS);
             Int32 length = data.Length - META_LENGTH;
             if (meta != length)
             {
