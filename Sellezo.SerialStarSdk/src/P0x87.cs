@@ -31,7 +31,7 @@ namespace Sellezo.SerialStarSdk {
             FrameTypeId ft = GetFrameType(data);
             ThrowIfWrongFrameTypeId(ft);
 
-            var fid = (byte)data[FID_POS];
+            var fid = data[FID_POS];
             var mnemonic = GetMnemonic(data, AT_POS);
             var status = (StatusAtCommand)data[STS_POS];
 
@@ -40,7 +40,7 @@ namespace Sellezo.SerialStarSdk {
             // When the status is not Ok, no parameter is read, and PackLength is set to 0 with no
             // value at all.
             if (status != StatusAtCommand.Ok)
-                at = new P0x87(ft, fid, mnemonic, null as int?, 0, status);
+                at = new P0x87(ft, fid, mnemonic, null, 0, status);
             else
             {
                 if (mnemonic == "VR") {

@@ -95,7 +95,7 @@ namespace Sellezo.SerialStarSdk
             Boolean result = true;
             Byte b = data[offset + TYPE_POS];
             // Type 0 is rejected even when the enum defines it.
-            if (!Enum.IsDefined(typeof(FrameTypeId), (Byte)b) || b == 0)
+            if (!Enum.IsDefined(typeof(FrameTypeId), b) || b == 0)
             {
                 result = false;
             }
@@ -138,7 +138,7 @@ namespace Sellezo.SerialStarSdk
             }
 
             Byte frameType = data[Packet.TYPE_POS];
-            if (!Enum.IsDefined(typeof(FrameTypeId), (Byte)frameType) || frameType == 0)
+            if (!Enum.IsDefined(typeof(FrameTypeId), frameType) || frameType == 0)
             {
                 throw new InvalidOperationException($"Unknown FrameTypeId 0x{frameType:X2}.");
             }
