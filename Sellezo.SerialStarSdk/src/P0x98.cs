@@ -58,50 +58,50 @@ namespace Sellezo.SerialStarSdk
 
             UInt16 hop = Packet.GetAddressId(data, HOP_POS);
 
-            String AtMnemonic = Packet.GetMnemonic(data, ATM_POS);
+            String mnemonic = Packet.GetMnemonic(data, ATM_POS);
 
             StatusAtCommand status = (StatusAtCommand)data[STS_POS];
 
-            P0x98 frame098each;
+            P0x98 frame;
 
-            Int32 pl;
+            Int32 packLength;
             // "VR" replies carry a raw byte value, which GetSuperValue accepts only at 1 or 9
             // bytes. All other mnemonics use an integer of 0 to 4 bytes. Any other length throws
             // ArgumentOutOfRangeException.
-            if (AtMnemonic == "VR")
+            if (mnemonic == "VR")
             {
                 Byte[] superValue;
-                pl = Packet.GetSuperValue(data, APV_POS, out superValue);
+                packLength = Packet.GetSuperValue(data, APV_POS, out superValue);
 
-                frame098each = new P0x98(
+                frame = new P0x98(
                     sid,
                     rssi,
                     options,
                     fid, hop,
-                    AtMnemonic,
+                    mnemonic,
                     status,
                     null,
-                    pl,
+                    packLength,
                     superValue);
             }
             else
             {
-                Int32? cv;
-                pl = Packet.GetParamValue(data, APV_POS, out cv);
+                Int32? paramValue;
+                packLength = Packet.GetParamValue(data, APV_POS, out paramValue);
 
-                frame098each = new P0x98(
+                frame = new P0x98(
                     sid,
                     rssi,
                     options,
                     fid, hop,
-                    AtMnemonic,
+                    mnemonic,
                     status,
-                    cv,
-                    pl,
+                    paramValue,
+                    packLength,
                     null);
             }
 
-            return frame098each;
+            return frame;
         }
 
 

@@ -278,10 +278,10 @@ namespace Sellezo.SerialStarSdk
         {
             superValue = null;
 
-            Int32 fullPacketLength = full.Length - 1 - offset;
+            Int32 packLength = full.Length - 1 - offset;
 
 
-            switch (fullPacketLength)
+            switch (packLength)
             {
                 case 1:
                     superValue = new Byte[1];
@@ -297,7 +297,7 @@ namespace Sellezo.SerialStarSdk
                     throw new ArgumentOutOfRangeException("packLength");
             }
 
-            return fullPacketLength;
+            return packLength;
         }
 
 
