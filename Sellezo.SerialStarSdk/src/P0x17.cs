@@ -22,12 +22,12 @@ namespace Sellezo.SerialStarSdk {
             PacketFidDid.Parse(data, out byte fid, out ushort did);
 
             //Specific properties of the AT-Command request (command parameters)
-            var fo = (RfOptionsAt)data[OPT_POS];
+            var options = (RfOptionsAt)data[OPT_POS];
             // This reads two bytes at AT_POS, so the parameter begins two bytes further on, at
             // PV_POS 10.
             var mnemonic = GetMnemonic(data, AT_POS);
             var packLength = GetParamValue(data, PV_POS, out int? paramValue);
-            return new P0x17(fid, did, fo, mnemonic, paramValue, packLength);
+            return new P0x17(fid, did, options, mnemonic, paramValue, packLength);
         }
 
         /// <summary>

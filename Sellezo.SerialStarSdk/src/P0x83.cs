@@ -26,7 +26,7 @@ namespace Sellezo.SerialStarSdk {
             PacketSidRssiOption.Parse(data, out ushort sid, out byte rssi, out RfOptions options);
 
             //Specific properties of the A.I. sampling frame
-            var temr = data[TEMR_POS]; //  Temperature
+            var temperature = data[TEMR_POS]; //  Temperature
             // Both temperature and battery are single bytes; anything past DATA_POS is read as I/O
             // records.
             var vbat = data[VBAT_POS]; //  Vbat value
@@ -35,7 +35,7 @@ namespace Sellezo.SerialStarSdk {
             // follows from the frame length, not from a count field.
             var ioData = IoData0x83.IoData.Parse(data, DATA_POS);
 
-            return new P0x83(sid, rssi, options, temr, vbat, ioData);
+            return new P0x83(sid, rssi, options, temperature, vbat, ioData);
         }
 
         #endregion // Parse-Serialize
@@ -135,8 +135,8 @@ namespace Sellezo.SerialStarSdk {
 
             // Each item writes its own bytes. Digital items write only the pin number and the mode
             // byte, because their level is carried in the mode byte itself.
-            foreach (var ioDateItem in IoData.Items) {
-                list.AddRange(ioDateItem.Serialize());
+            foreach (var ioDataItem in IoData.Items) {
+                list.AddRange(ioDataItem.Serialize());
             }
 
             return Packet.Serialize(list);

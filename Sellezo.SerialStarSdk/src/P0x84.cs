@@ -120,9 +120,9 @@ namespace Sellezo.SerialStarSdk
             buffer.Add(Temperature);
             buffer.Add(Vbat);
 
-            foreach (IoData0x83.IIODataItem i in IoData.Items)
+            foreach (IoData0x83.IIODataItem item in IoData.Items)
             {
-                buffer.AddRange(i.Serialize());
+                buffer.AddRange(item.Serialize());
             }
 
             return Serialize(buffer);

@@ -168,8 +168,8 @@ namespace Sellezo.SerialStarSdk {
         /// The range 0x87..0x89 is inclusive; it is checked both in Parse and in the constructor.
         /// </summary>
         private static void ThrowIfWrongFrameTypeId(FrameTypeId ft) {
-            var i = (byte)ft;
-            if (i < 0x87 || i > 0x89)
+            var typeId = (byte)ft;
+            if (typeId < 0x87 || typeId > 0x89)
                 throw new System.InvalidOperationException("Wrong FrameTypeId for P0x87");
         }
 

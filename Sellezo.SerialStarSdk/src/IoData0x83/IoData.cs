@@ -21,8 +21,8 @@ namespace Sellezo.SerialStarSdk.IoData0x83 {
             {
                 byte pinNumber = data[pos++];      // pin number
 
-                byte b = data[pos++];              // lineMode byte
-                var lineMode = ThrowIfWrongMode(b, pinNumber);
+                byte modeByte = data[pos++];       // lineMode byte
+                var lineMode = ThrowIfWrongMode(modeByte, pinNumber);
 
                 switch (lineMode) {
                     case IoDataLineMode.ADC: // analog input
@@ -50,7 +50,7 @@ namespace Sellezo.SerialStarSdk.IoData0x83 {
                         var direction = GetDirection(lineMode);
                         // The level is the high bit of the mode byte, so 0x83..0x85 read as Hi and
                         // 0x03/0x04 read as Low.
-                        var level = (DigitalLineLevel)(b & 0x80);
+                        var level = (DigitalLineLevel)(modeByte & 0x80);
                         var digital = new Digital(pinNumber, lineMode, direction, level);
                         items.Add(digital);
                         break;
