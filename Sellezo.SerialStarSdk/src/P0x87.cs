@@ -153,8 +153,7 @@ namespace Sellezo.SerialStarSdk {
             list.Add((byte)Status);
 
             if (ParamValue is not null) {
-                var param = GetBytes(this);
-                list.AddRange(param);
+                list.AddRange(GetBytes(this));
             } else {
                 if (SuperValue != null) {
                     list.AddRange(SuperValue);

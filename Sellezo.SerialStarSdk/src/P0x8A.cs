@@ -18,8 +18,7 @@ namespace Sellezo.SerialStarSdk {
         public static P0x8A Parse(byte[] data) {
             // The byte is cast without a check, so a value other than PowerUp or Reset becomes an
             // unnamed enum value instead of raising an error.
-            var sts = (StatusReboot)data[STS_POS];
-            return new P0x8A(sts);
+            return new P0x8A((StatusReboot)data[STS_POS]);
         }
 
         /// <summary>

@@ -140,15 +140,13 @@ namespace Sellezo.SerialStarSdk {
         /// Serialize the AT-Command response part of the frame
         /// </summary>
         protected void SerializeAtResponse(List<byte> body) {
-            var at = Packet.Encoding.GetBytes(Mnemonic);
-            body.AddRange(at);
+            body.AddRange(Packet.Encoding.GetBytes(Mnemonic));
             body.Add((byte)Status);
 
             // ParamValue has priority. SuperValue is written only when there is no integer value,
             // and nothing is written when both are absent.
             if (ParamValue.HasValue) {
-                var param = GetBytes(this);
-                body.AddRange(param);
+                body.AddRange(GetBytes(this));
             } else {
                 if (SuperValue != null)
                     body.AddRange(SuperValue);

@@ -28,16 +28,14 @@ namespace Sellezo.SerialStarSdk.IoData0x83 {
                     case IoDataLineMode.ADC: // analog input
                         // The value is big-endian: bytes 0x01,0x00 give 256.
                         var adc = (ushort)((data[pos++] << 8) + data[pos++]);
-                        var analog = new Analog(pinNumber, lineMode, adc);
-                        items.Add(analog);
+                        items.Add(new Analog(pinNumber, lineMode, adc));
                         break;
 
                     case IoDataLineMode.CounterInput1:
                     case IoDataLineMode.CounterInput2:// counter
                         // The value is big-endian and signed: bytes 0xFF,0xFF,0xFF,0xFF give -1.
                         int count = (data[pos++] << 24) + (data[pos++] << 16) + (data[pos++] << 8) + (data[pos++]);
-                        var counter = new Counter(pinNumber, lineMode, count);
-                        items.Add(counter);
+                        items.Add(new Counter(pinNumber, lineMode, count));
                         break;
 
                     case IoDataLineMode.DigitalInput:
@@ -51,8 +49,7 @@ namespace Sellezo.SerialStarSdk.IoData0x83 {
                         // The level is the high bit of the mode byte, so 0x83..0x85 read as Hi and
                         // 0x03/0x04 read as Low.
                         var level = (DigitalLineLevel)(modeByte & 0x80);
-                        var digital = new Digital(pinNumber, lineMode, direction, level);
-                        items.Add(digital);
+                        items.Add(new Digital(pinNumber, lineMode, direction, level));
                         break;
 
                     default:
