@@ -75,8 +75,6 @@ namespace Sellezo.SerialStarSdk {
         }
 
         public override byte[] Serialize() {
-            BitConverter.GetBytes(DestinationId);
-
             var data = new List<byte>();
 
             data.AddRange(Body);   // Fid + DestinationId
