@@ -38,7 +38,7 @@ namespace Sellezo.SerialStarSdk
         private const Int32 MAX_PAYLOAD = 39;
 
 
-        public static new P0x01 Parse(Byte[] data)
+        public static P0x01 Parse(Byte[] data)
         {
             Byte fid;
             UInt16 did;

@@ -18,7 +18,7 @@ namespace Sellezo.SerialStarSdk
         private const Int32 DATA_POS = 8;
 
 
-        public static new P0x81 Parse(Byte[] data)
+        public static P0x81 Parse(Byte[] data)
         {
             // Accepts 0x81 and 0x8F only, so that a 0x8F parser can reuse this method.
             ThrowIfWrongFrameTypeId(Packet.GetFrameType(data));

@@ -39,7 +39,7 @@ namespace Sellezo.SerialStarSdk
         // IFRAME
         // ----------------------------------------
 
-        public static new P0x82 Parse(Byte[] data)
+        public static P0x82 Parse(Byte[] data)
         {
             // Accepts 0x82 and 0x90 only, so that P0x90.Parse can reuse this method.
             ThrowIfWrongFrameTypeId(Packet.GetFrameType(data));
