@@ -19,9 +19,9 @@ namespace Sellezo.SerialStarSdk.Config
             var dictionary = new Dictionary<string, IAtConfigParameter>();
 
             // B1 and the supervised group are left out on this board.
-            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.Supervised && x.Mnemonic != "B1"))
+            foreach (var command in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.Supervised && x.Mnemonic != "B1"))
             {
-                dictionary.Add(kvp.Mnemonic, new AtConfigParameter(kvp.Mnemonic));
+                dictionary.Add(command.Mnemonic, new AtConfigParameter(command.Mnemonic));
             }
 
             (dictionary["PL"] as AtConfigParameter).SetConstraint(new Pl20Range(), 31);

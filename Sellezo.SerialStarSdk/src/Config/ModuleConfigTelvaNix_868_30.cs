@@ -17,9 +17,9 @@ namespace Sellezo.SerialStarSdk.Config
             var dictionary = new Dictionary<string, IAtConfigParameter>();
 
             // Every parameter except the supervised ones is included, B1 among them.
-            foreach (var kvp in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.Supervised))
+            foreach (var command in AtStaticLibrary.Items.Values.Where(x => x.Group != GroupName.Supervised))
             {
-                dictionary.Add(kvp.Mnemonic, new AtConfigParameter(kvp.Mnemonic));
+                dictionary.Add(command.Mnemonic, new AtConfigParameter(command.Mnemonic));
             }
 
             (dictionary["B1"] as AtConfigParameter).SetConstraint(dictionary["B0"].ValueRange, 0);
