@@ -28,7 +28,7 @@ namespace Sellezo.SerialStarSdk.Config
 
             // Boards below Build30 get the older constraints. Because FwVersionId defaults to 0 on
             // 191016 files, those files take this path.
-            if ((int)Firmware.FwVersion < (int)FwVersionId.Build30)
+            if (Firmware.FwVersion < FwVersionId.Build30)
             {
                 DownCompatibilities(dictionary);
             }

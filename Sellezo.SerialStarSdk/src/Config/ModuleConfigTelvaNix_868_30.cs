@@ -27,7 +27,7 @@ namespace Sellezo.SerialStarSdk.Config
 
             // The B1 constraint is set above, before this call, so for old firmware
             // DownCompatibilities overrides it along with B0.
-            if ((int)Firmware.FwVersion < (int)FwVersionId.Build30)
+            if (Firmware.FwVersion < FwVersionId.Build30)
             {
                 DownCompatibilities(dictionary);
             }
