@@ -169,9 +169,7 @@ namespace Sellezo.SerialStarSdk.Config
         /// </summary>
         public bool Equals(ModuleConfig other)
         {
-            var moduleConfigAsIDictionary = Items as IDictionary<string, IAtConfigParameter>;
-            var otherAsIDictionary = other.Items as IDictionary<string, IAtConfigParameter>;
-            if (moduleConfigAsIDictionary.Count != otherAsIDictionary.Count)
+            if (Items.Count != other.Items.Count)
                 return false;
 
             foreach (var pair in Items)
