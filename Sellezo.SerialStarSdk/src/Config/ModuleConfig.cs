@@ -280,11 +280,11 @@ namespace Sellezo.SerialStarSdk.Config
             int confFileVer = int.Parse(
                 xDoc.Element("Settings").Attribute("ConfigFileVersion").Value);
 
-            var xl = xDoc.Element("Settings").Element("Firmware");
+            var firmwareElement = xDoc.Element("Settings").Element("Firmware");
 
             var dict = new Dictionary<string, string>();
 
-            foreach (XAttribute xat in xl.Attributes())
+            foreach (XAttribute xat in firmwareElement.Attributes())
             {
                 dict.Add(xat.Name.LocalName, xat.Value);
             }
