@@ -293,10 +293,10 @@ namespace Sellezo.SerialStarSdk.Config
 
             switch (confFileVer)
             {
-                case 191016:
+                case ModuleConfigXmlExtensions.XML_FILE_VERSION_191016:
                     fw = Firmware.FromDictionary_191016(dict);
                     break;
-                case 200120:
+                case ModuleConfigXmlExtensions.XML_FILE_VERSION_DEFAULT:
                     fw = Firmware.FromDictionary(dict);
                     break;
 
