@@ -153,12 +153,12 @@ namespace Sellezo.SerialStarSdk.Config
             IModuleConfig moduleConfig = Sellezo.SerialStarSdk.Config.ModuleConfig.FromBoardId(
                 boardId,
                 fwVersion);
-            Update(null, moduleConfig, null, 0, 0, SourceOfСonfiguration.Default);
+            Update(null, moduleConfig, null, 0, UNKNOWN, SourceOfСonfiguration.Default);
         }
 
         public void Empty()
         {
-            Update(null, null, null, 0, 0, SourceOfСonfiguration.Empty);
+            Update(null, null, null, 0, UNKNOWN, SourceOfСonfiguration.Empty);
         }
 
         public void Local(string portName, int baudRate, IModuleConfig moduleConfig)
@@ -168,7 +168,7 @@ namespace Sellezo.SerialStarSdk.Config
             if (moduleConfig == null)
                 throw new ArgumentNullException("moduleConfig");
 
-            Update(null, moduleConfig, portName, baudRate, 0, SourceOfСonfiguration.LocalModule);
+            Update(null, moduleConfig, portName, baudRate, UNKNOWN, SourceOfСonfiguration.LocalModule);
         }
 
         public void Remote(string portName, int baudRate, ushort remoteAddress, IModuleConfig moduleConfig)
@@ -189,7 +189,7 @@ namespace Sellezo.SerialStarSdk.Config
             if (fileName == null)
                 throw new ArgumentNullException("fileName");
 
-            Update(fileName, moduleConfig, null, 0, 0, SourceOfСonfiguration.Xml);
+            Update(fileName, moduleConfig, null, 0, UNKNOWN, SourceOfСonfiguration.Xml);
         }
 
         /// <summary>
