@@ -139,18 +139,18 @@ namespace Sellezo.SerialStarSdk
         {
             //08.2.0 16:57:25
             //02.8.0 0:57:25
-            string[] es = text.Split(new [] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = text.Split(new [] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
-            string[] ds = es[0].Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-            string[] ts = es[1].Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] dateParts = parts[0].Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] timeParts = parts[1].Split(new[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
 
             return new DateTime(
-                int.Parse(ds[2], NumberStyles.None),
-                int.Parse(ds[1], NumberStyles.None),
-                int.Parse(ds[0], NumberStyles.None),
-                int.Parse(ts[0], NumberStyles.None),
-                int.Parse(ts[1], NumberStyles.None),
-                int.Parse(ts[2], NumberStyles.None));
+                int.Parse(dateParts[2], NumberStyles.None),
+                int.Parse(dateParts[1], NumberStyles.None),
+                int.Parse(dateParts[0], NumberStyles.None),
+                int.Parse(timeParts[0], NumberStyles.None),
+                int.Parse(timeParts[1], NumberStyles.None),
+                int.Parse(timeParts[2], NumberStyles.None));
         }
 
         private static DateTime ParseBuildTime(byte[] data)
