@@ -177,11 +177,11 @@ namespace Sellezo.SerialStarSdk
         /// <summary>
         /// The enum check keeps an unknown byte from becoming an undefined FwBoardId value.
         /// </summary>
-        private static FwBoardId ParseBoardId(byte b)
+        private static FwBoardId ParseBoardId(byte id)
         {
-            if (!Enum.IsDefined(typeof(FwBoardId),b))
+            if (!Enum.IsDefined(typeof(FwBoardId),id))
                 throw new ArgumentOutOfRangeException("vr.TargetModule", "Unknown Module ID");
-            return (FwBoardId)b;
+            return (FwBoardId)id;
         }
 
         private static FwProjectId ParseProjectId(string text)
@@ -198,9 +198,9 @@ namespace Sellezo.SerialStarSdk
         /// <summary>
         /// Only one project byte is accepted. Every other value throws.
         /// </summary>
-        private static FwProjectId ParseProjectId(byte b)
+        private static FwProjectId ParseProjectId(byte id)
         {
-            switch (b)
+            switch (id)
             {
                 case 0x53:
                     return FwProjectId.SerialStar868;
@@ -231,11 +231,11 @@ namespace Sellezo.SerialStarSdk
             return ParseVersion(Byte.Parse(text.Replace(".", string.Empty), NumberStyles.HexNumber));
         }
 
-        private static FwVersionId ParseVersion(byte b)
+        private static FwVersionId ParseVersion(byte id)
         {
-            if (!Enum.IsDefined(typeof(FwVersionId), b))
+            if (!Enum.IsDefined(typeof(FwVersionId), id))
                 throw new ArgumentOutOfRangeException("vr.Version", "Unknown FW Version ID");
-            return (FwVersionId)b;
+            return (FwVersionId)id;
         }
 
         private static FwTagId ParseTagName(string text)
@@ -258,12 +258,12 @@ namespace Sellezo.SerialStarSdk
             return ParseTagId(Byte.Parse(text, NumberStyles.HexNumber));
         }
 
-        private static FwTagId ParseTagId(byte b)
+        private static FwTagId ParseTagId(byte id)
         {
-            if (!Enum.IsDefined(typeof(FwTagId), b))
+            if (!Enum.IsDefined(typeof(FwTagId), id))
                 throw new ArgumentOutOfRangeException("vr.TagId", "Unknown TagBoard ID");
 
-            return (FwTagId)b;
+            return (FwTagId)id;
         }
     }
 }
