@@ -25,7 +25,7 @@ namespace Sellezo.SerialStarSdk.Uart
         /// </summary>
         /// <param name="tmp">data</param>
         /// <param name="len">length</param>
-        void Explain(byte[] tmp, int len);
+        void Append(byte[] tmp, int len);
 
         /// <summary>
         /// Removes buffer content from position to length

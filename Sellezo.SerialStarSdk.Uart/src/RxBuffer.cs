@@ -104,7 +104,7 @@ namespace Sellezo.SerialStarSdk.Uart
         /// Appends len bytes from tmp; on overflow it empties the buffer before throwing, so data
         /// already held is lost.
         /// </summary>
-        public virtual void Explain(byte[] tmp, int len)
+        public virtual void Append(byte[] tmp, int len)
         {
             if (tmp == null)
             {
@@ -118,7 +118,7 @@ namespace Sellezo.SerialStarSdk.Uart
             {
                 throw new ArgumentOutOfRangeException(nameof(len));
             }
-            if (!СanExplain(len))
+            if (!CanAppend(len))
             {
                 this.Discard();
                 throw new UartRxBefferOverflowException(ERR_MSG_OVERFLOW);
@@ -150,7 +150,7 @@ namespace Sellezo.SerialStarSdk.Uart
         }
 
 
-        internal bool СanExplain(int len)
+        internal bool CanAppend(int len)
         {
             return this.Data.Length >= (len + this.Occupancy);
         }

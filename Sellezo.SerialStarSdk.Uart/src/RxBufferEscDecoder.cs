@@ -35,18 +35,18 @@ namespace Sellezo.SerialStarSdk.Uart
         }
 
 
-        public override void Explain(byte[] tmp, int len)
+        public override void Append(byte[] tmp, int len)
         {
             // A len of 0 adds nothing.
             if (len > 0 && tmp[len - 1] == SUBST)
             {
-                if (!_edgeEsc.СanExplain(len))
+                if (!_edgeEsc.CanAppend(len))
                 {
                     _edgeEsc.Discard();
                     throw new UartRxBefferOverflowException(ERR_MSG_OVERFLOW);
                 }
 
-                _edgeEsc.Explain(tmp, len);
+                _edgeEsc.Append(tmp, len);
             }
             else
             {
@@ -55,10 +55,10 @@ namespace Sellezo.SerialStarSdk.Uart
                 int occupancy = this.Occupancy;
                 if (_edgeEsc.Occupancy > 0)
                 {
-                    base.Explain(_edgeEsc.Data, _edgeEsc.Occupancy);
+                    base.Append(_edgeEsc.Data, _edgeEsc.Occupancy);
                     _edgeEsc.Discard();
                 }
-                base.Explain(tmp, len);
+                base.Append(tmp, len);
                 this.Decode(occupancy);
             }
         }

@@ -39,7 +39,7 @@ namespace Sellezo.SerialStarSdk.Uart
         /// </summary>
         public virtual void DataReceived(byte[] data, int length)
         {
-            _rxBuffer.Explain(data, length);
+            _rxBuffer.Append(data, length);
             Decompose();
         }
 
