@@ -67,11 +67,11 @@ namespace Sellezo.SerialStarSdk.Uart
                 redo = false;
                 for (int i = 0; i < _rxBuffer.Occupancy; i++)
                 {
-                    if (_rxBuffer.Data[i] == 0x7E)
+                    if (_rxBuffer.Data[i] == Packet.SOF)
                     {
                         // Waits for at least 6 bytes from the delimiter before reading the length
                         // and type fields.
-                        if (_rxBuffer.Occupancy < (i + 6))
+                        if (_rxBuffer.Occupancy < (i + Packet.MIN_LENGTH))
                         {
                             break;
                         }
@@ -95,7 +95,7 @@ namespace Sellezo.SerialStarSdk.Uart
                                 // RemoveAt also drops any bytes before the delimiter.
                                 byte[] frameBytes = _rxBuffer.RemoveAt(i, len);
                                 this.RiseAction(frameBytes);
-                                if (_rxBuffer.Occupancy >= 6)
+                                if (_rxBuffer.Occupancy >= Packet.MIN_LENGTH)
                                 {
                                     redo = true;
                                     break;
