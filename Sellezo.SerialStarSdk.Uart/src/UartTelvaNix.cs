@@ -78,7 +78,7 @@ namespace Sellezo.SerialStarSdk.Uart
             try
             {
                 // Quick try initial baud rate, return early if it succeeds
-                bool flag = (InteractiveMode != mode);
+                bool modeChanges = (InteractiveMode != mode);
                 // The mode is set before probing so the reply is routed to the matching splitter.
                 InteractiveMode = mode;
                 var apCmd = new AtConfigParameter("AP");
@@ -86,7 +86,7 @@ namespace Sellezo.SerialStarSdk.Uart
                 ReadParameter(apCmd);
                 if (mode == UartMode.AtCommand || apCmd.ParamValue == (int)mode)
                 {
-                    if (flag)
+                    if (modeChanges)
                     {
                         InteractiveModeChanged?.Invoke(this, EventArgs.Empty);
                     }
@@ -153,8 +153,8 @@ namespace Sellezo.SerialStarSdk.Uart
                 var apCmd = new AtConfigParameter("AP");
                 ReadParameter(apCmd);
                 // The numeric AP value is taken directly as a UartMode.
-                var modeCmd = (UartMode)apCmd.ParamValue;
-                if (mode != modeCmd)
+                var apMode = (UartMode)apCmd.ParamValue;
+                if (mode != apMode)
                 {
                     apCmd.ParamValue = (int)mode;
                     WriteParameter(apCmd);
@@ -167,11 +167,11 @@ namespace Sellezo.SerialStarSdk.Uart
 
         private IEnumerable<int> SortBaudRates(int[] rates, int defaultBaudRate)
         {
-            var theList = new List<int>(){
+            var sorted = new List<int>(){
                 defaultBaudRate
             };
-            theList.AddRange(rates.Where<int>((x => x != defaultBaudRate)).OrderBy<int, int>((x => x)));
-            return theList;
+            sorted.AddRange(rates.Where<int>((x => x != defaultBaudRate)).OrderBy<int, int>((x => x)));
+            return sorted;
         }
 
         /// <summary>
@@ -455,13 +455,13 @@ namespace Sellezo.SerialStarSdk.Uart
 
                     if (_pmWaitHandle.Response is IPacketAtParameterResponse)
                     {
-                        var pps = _pmWaitHandle.Response as IPacketAtParameterResponse;
-                        if (pps.Status != StatusAtCommand.Ok)
+                        var rsp = _pmWaitHandle.Response as IPacketAtParameterResponse;
+                        if (rsp.Status != StatusAtCommand.Ok)
                         {
                             throw new ResponseStatusException(string.Format(
                                 "Response status for {0} is {1}."
                                 , request.Mnemonic
-                                , pps.Status)
+                                , rsp.Status)
                             );
                         }
                     }
@@ -707,9 +707,9 @@ namespace Sellezo.SerialStarSdk.Uart
                     case UartMode.Packet:
                     case UartMode.Packet_PacketESC:
                         {
-                            var tmp = (byte[])vrCmd.SuperValue;
-                            if (tmp.Length != 9) throw new ResponseStatusException("Incomplete VR_PmResponse");
-                            result = new Firmware(VR_PmResponse.Parse(tmp));
+                            var vrBytes = (byte[])vrCmd.SuperValue;
+                            if (vrBytes.Length != 9) throw new ResponseStatusException("Incomplete VR_PmResponse");
+                            result = new Firmware(VR_PmResponse.Parse(vrBytes));
                         }
                         break;
                     case UartMode.AtCommand:
@@ -820,10 +820,10 @@ namespace Sellezo.SerialStarSdk.Uart
         /// </summary>
         private void CmWrite(IAtCommand at)
         {
-            String s;
+            String text;
             if (at is IAtConfigParameter)
             {
-                s = String.Format("AT{0}{1}{2}"
+                text = String.Format("AT{0}{1}{2}"
                     , at.Mnemonic
                     , (at as IAtConfigParameter).ParamValue
                     , TX_NEWLINE
@@ -831,12 +831,12 @@ namespace Sellezo.SerialStarSdk.Uart
             }
             else
             {
-                s = "AT" + at.Mnemonic + TX_NEWLINE;
+                text = "AT" + at.Mnemonic + TX_NEWLINE;
             }
 
             if ((at is IAtConfigParameter) || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.WriteOnlyOkConfirm))
             {
-                SendRequestAndWaitResponse(s, at.Mnemonic, at.RxTimeout);
+                SendRequestAndWaitResponse(text, at.Mnemonic, at.RxTimeout);
                 if (!IsCancellationRequested)
                 {
                     if (!_cmWaitHandle.Response.EndsWith(OK_CONFIRM))
@@ -849,7 +849,7 @@ namespace Sellezo.SerialStarSdk.Uart
             }
             else if ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.WriteOnlyOkConfirm))
             {
-                Write(s);
+                Write(text);
                 return;
             }
             else
@@ -1006,8 +1006,8 @@ namespace Sellezo.SerialStarSdk.Uart
 
             // With responses disabled, nothing will come back, so the request is sent without
             // waiting, except for read-write supervised commands, which still wait.
-            bool rspd = ra.OptionsAt.HasFlag(RfOptionsAt.DisabledAcknowledge);
-            if (!rspd || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.WriteOnlyOkConfirm))
+            bool acknowledgeDisabled = ra.OptionsAt.HasFlag(RfOptionsAt.DisabledAcknowledge);
+            if (!acknowledgeDisabled || ((at is IAtSupervised) && (at as IAtSupervised).Ability == Supervice.WriteOnlyOkConfirm))
             {
                 SendRequestAndWaitResponse(request, ra.TimeoutMs);
                 if (!IsCancellationRequested)
@@ -1024,7 +1024,7 @@ namespace Sellezo.SerialStarSdk.Uart
                     }
                 }
             }
-            else if (rspd || ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.WriteOnlyOkConfirm)))
+            else if (acknowledgeDisabled || ((at is IAtSupervised) && ((at as IAtSupervised).Ability != Supervice.WriteOnlyOkConfirm)))
             {
                 Write(request.Serialize());
                 return;
