@@ -741,7 +741,7 @@ namespace Sellezo.SerialStarSdk.Uart
             var result = ModuleConfig.Create(firmware);
             result.DropPinAssignment();
             ReadParameters(result.Items.Values, ra);
-            ((IShadow)result).Flush();
+            result.Flush();
 
             return result;
         }
