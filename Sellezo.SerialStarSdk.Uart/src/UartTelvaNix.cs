@@ -708,7 +708,7 @@ namespace Sellezo.SerialStarSdk.Uart
                     case UartMode.Packet_PacketESC:
                         {
                             var vrBytes = (byte[])vrCmd.SuperValue;
-                            if (vrBytes.Length != 9) throw new ResponseStatusException("Incomplete VR_PmResponse");
+                            if (vrBytes.Length != VR_PmResponse.STRUCT_LENGTH) throw new ResponseStatusException("Incomplete VR_PmResponse");
                             result = new Firmware(VR_PmResponse.Parse(vrBytes));
                         }
                         break;
