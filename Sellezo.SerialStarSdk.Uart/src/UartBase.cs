@@ -26,7 +26,7 @@ namespace Sellezo.SerialStarSdk.Uart
         /// <summary>
         /// Default delay in milliseconds between the '+' symbols of the "+++" sequence
         /// </summary>
-        private const int P3_DELAY_MS = 5;
+        protected const int P3_DELAY_MS = 5;
 
         /// <summary>
         /// Error message

@@ -262,7 +262,7 @@ namespace Sellezo.SerialStarSdk.Uart
                 // from being taken as the banner.
                 _cmSplitter.Discard();
                 _cmWaitHandle.Reset();
-                Write3Plus(5);
+                Write3Plus(P3_DELAY_MS);
 
                 int timeoutMs = P3_RSP_TIMEOUT_MS;
                 while (!IsCancellationRequested && timeoutMs > 0)
@@ -295,7 +295,7 @@ namespace Sellezo.SerialStarSdk.Uart
             InteractiveMode = UartMode.AtCommand;
             _cmSplitter.Discard();
             _cmWaitHandle.Reset();
-            Write3Plus(5);
+            Write3Plus(P3_DELAY_MS);
 
             int timeoutMs = P3_RSP_TIMEOUT_MS;
             while (!IsCancellationRequested && timeoutMs > 0)
@@ -307,7 +307,7 @@ namespace Sellezo.SerialStarSdk.Uart
             if (!IsCancellationRequested)
             {
                 if (!(_cmWaitHandle.NotSignalled || _cmWaitHandle.Response != P3_CONFIRM))
-                    Write3Plus(5);
+                    Write3Plus(P3_DELAY_MS);
             }
 
             InteractiveMode = continueMode;
