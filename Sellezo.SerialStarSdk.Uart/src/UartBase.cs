@@ -88,7 +88,7 @@ namespace Sellezo.SerialStarSdk.Uart
         public static Encoding Encoding => Encoding.GetEncoding("ISO-8859-1");
 
         public static bool IsPortExists(string portName) => SerialPort.GetPortNames().Contains(portName);
-        private readonly byte[] _tmp = new byte[8096];
+        private readonly byte[] _readBuffer = new byte[8096];
 
         /// <summary>
         /// .Ctor
@@ -126,7 +126,7 @@ namespace Sellezo.SerialStarSdk.Uart
                 // Throws instead of reading partially when more bytes are waiting than the
                 // 8096-byte buffer holds; the check happens before any data is taken from the
                 // driver.
-                if (_tmp.Length < port.BytesToRead)
+                if (_readBuffer.Length < port.BytesToRead)
                 {
                     throw new UartRxBefferOverflowException($"{GetType()} buffer size is insufficient to receive data");
                 }                                
@@ -134,22 +134,22 @@ namespace Sellezo.SerialStarSdk.Uart
                 // Clears the buffer from the start up to the first zero byte. Bytes after an
                 // earlier zero, or zero bytes inside received data, stop the clearing early, so
                 // only the first len bytes handed to OnDataReceived are meaningful.
-                for (int i = 0; i < _tmp.Length; i++)
+                for (int i = 0; i < _readBuffer.Length; i++)
                 {
-                    if (_tmp[i] == 0)
+                    if (_readBuffer[i] == 0)
                     {
                         break;
                     }
                     else
                     {
-                        _tmp[i] = 0;
+                        _readBuffer[i] = 0;
                     }
                 }                
                 // BytesToRead is read again here, so len can differ from the value checked above,
                 // but never exceeds the buffer; OnDataReceived gets the shared buffer, which is
                 // overwritten by the next event.
-                var len = port.Read(_tmp, 0, Math.Min(_tmp.Length, port.BytesToRead));                
-                OnDataReceived(_tmp, len);
+                var len = port.Read(_readBuffer, 0, Math.Min(_readBuffer.Length, port.BytesToRead));                
+                OnDataReceived(_readBuffer, len);
             }
         }
 
