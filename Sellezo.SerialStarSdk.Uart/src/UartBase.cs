@@ -88,7 +88,7 @@ namespace Sellezo.SerialStarSdk.Uart
         public static Encoding Encoding => Encoding.GetEncoding("ISO-8859-1");
 
         public static bool IsPortExists(string portName) => SerialPort.GetPortNames().Contains(portName);
-        private readonly byte[] _readBuffer = new byte[8096];
+        private readonly byte[] _readBuffer = new byte[RxBuffer.RX_BUFFER_SIZE];
 
         /// <summary>
         /// .Ctor
