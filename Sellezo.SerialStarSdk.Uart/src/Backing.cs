@@ -69,9 +69,9 @@ namespace Sellezo.SerialStarSdk.Uart
                 return;
             }
 
-            var arr = new List<int> { defaultValue };
-            arr.AddRange(_rates.Where(x => !(x == defaultValue)));
-            _rates = arr.ToArray();
+            var reordered = new List<int> { defaultValue };
+            reordered.AddRange(_rates.Where(x => !(x == defaultValue)));
+            _rates = reordered.ToArray();
         }
 
         /// <summary>
