@@ -90,7 +90,7 @@ namespace Sellezo.MbStudio
         {
             get
             {
-                int r = 9600;
+                int r = UartBase.DEFAULT_BAUD_RATE;
                 if (cboBaud.SelectedIndex > -1)
                 {
                     // Items are the boxed ints from UART_BAUD_RATES, so the unboxing cast holds

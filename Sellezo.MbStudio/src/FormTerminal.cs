@@ -189,7 +189,7 @@ namespace Sellezo.MbStudio
 					if(tscboPort.SelectedIndex == -1) throw new InvalidOperationException("No Serial Port was selected");
 					var portName = (string)tscboPort.SelectedItem;
 					// The port falls back to 9600 baud when no rate is selected.
-					var baudRate = 9600;
+					var baudRate = UartBase.DEFAULT_BAUD_RATE;
 					if(tscboBaud.SelectedIndex > -1) baudRate = (int)tscboBaud.SelectedItem;
 					var useCtsRts = tsbUseCtsRts.Checked;
 					// Any earlier instance is disposed before a new one is created, so reopening
