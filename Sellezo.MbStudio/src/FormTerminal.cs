@@ -393,7 +393,7 @@ namespace Sellezo.MbStudio
 				() =>
 				{
 					try { _serialStar.ReadParameters(ats.Values, null); }
-					catch(Exception xc) { RefreshStatusError(xc.Message); }
+					catch(Exception exc) { RefreshStatusError(exc.Message); }
 				}
 			);
 			var id = new ID_Response(ats["ID"].ParamValue);
@@ -511,11 +511,11 @@ namespace Sellezo.MbStudio
 					// another mode is entered while one of them is selected, the choice falls back
 					// to Local so BtnSend never sends a remote or data-frame request in an
 					// unsupported mode.
-					var x = _serialStar.InteractiveMode == UartMode.Packet || _serialStar.InteractiveMode == UartMode.Packet_PacketESC;
-					rbnDataFrame.Enabled = x;
-					rbnRemote.Enabled = x;
-					rbnRemoteManual.Enabled = x;
-					if(!x && (rbnDataFrame.Checked || rbnRemote.Checked || rbnRemoteManual.Checked))
+					var packetMode = _serialStar.InteractiveMode == UartMode.Packet || _serialStar.InteractiveMode == UartMode.Packet_PacketESC;
+					rbnDataFrame.Enabled = packetMode;
+					rbnRemote.Enabled = packetMode;
+					rbnRemoteManual.Enabled = packetMode;
+					if(!packetMode && (rbnDataFrame.Checked || rbnRemote.Checked || rbnRemoteManual.Checked))
 						rbnLocal.Checked = true;
 				})
 			);
@@ -548,9 +548,9 @@ namespace Sellezo.MbStudio
 			try
 			{
 				var combo = tscboPort.ComboBox;
-				var xPorts = SerialPort.GetPortNames();
+				var ports = SerialPort.GetPortNames();
 				combo.Items.Clear();
-				combo.Items.AddRange(xPorts);
+				combo.Items.AddRange(ports);
 				if(!string.IsNullOrEmpty(Properties.Settings.Default.PortName))
 					combo.SelectedItem = Properties.Settings.Default.PortName;
 				tsbOpenClose.Enabled = combo.SelectedIndex > -1;
