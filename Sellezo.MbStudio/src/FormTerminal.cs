@@ -620,12 +620,11 @@ namespace Sellezo.MbStudio
 				pnlSend.Enabled = false;
 				return;
 			}
-			var decBaud = (decimal)_serialStar.BaudRate;
 			// This is the time in ms to send one byte at 10 bits per byte. For example, 10000 /
 			// 9600 ≈ 1.04 ms/Byte.
-			var decBitCost = 10000m / decBaud;
-			decBitCost = Math.Round(decBitCost, 2);
-			lblCostsPerByte.Text = string.Format("{0} ms/Byte", decBitCost);
+			var msPerByte = 10000m / _serialStar.BaudRate;
+			msPerByte = Math.Round(msPerByte, 2);
+			lblCostsPerByte.Text = string.Format("{0} ms/Byte", msPerByte);
 			lblSend.Text = string.Format("{0} {1} MODE:{2}", _serialStar.PortName, _serialStar.BaudRate, _serialStar.InteractiveMode);
 			// Sending stays disabled until the module's mode is known.
 			pnlSend.Enabled = _serialStar.InteractiveMode != UartMode.Unknown;
