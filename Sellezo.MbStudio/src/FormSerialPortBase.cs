@@ -217,16 +217,16 @@ namespace Sellezo.MbStudio
         /// </summary>
         protected virtual void HideBaudRate()
         {//Adjust size
-            int h = pnlLocal.Height - lblBaudRate.Top;
-            pnlLocal.Height -= h;
-            this.Height -= h;
+            int deltaHeight = pnlLocal.Height - lblBaudRate.Top;
+            pnlLocal.Height -= deltaHeight;
+            this.Height -= deltaHeight;
         }
 
         protected void CenterButtons()
         {
-            int t = pnlLocal.Top + pnlLocal.Height;
+            int panelBottom = pnlLocal.Top + pnlLocal.Height;
             // Centers the buttons vertically in the space left below the panel, after any resize.
-            int y = t + (this.Height - t - btnOk.Height) / 2;
+            int y = panelBottom + (this.Height - panelBottom - btnOk.Height) / 2;
             btnCancel.Top = y;
             btnOk.Top = y;
         }
