@@ -16,7 +16,7 @@ namespace Sellezo.MbStudio
 
             // Keys are the action codes returned by WriteAction; each maps to the radio button
             // that selects it.
-            var dict = new Dictionary<string, RadioButton>()
+            var writeAction = new Dictionary<string, RadioButton>()
             {
                 ["AC"] = this.rbnAc,
                 ["AI"] = this.rbnAi,
@@ -24,7 +24,7 @@ namespace Sellezo.MbStudio
                 ["WR"] = this.rbnWr,
             };
 
-            _writeAction = new ReadOnlyDictionary<string, RadioButton>(dict);
+            _writeAction = new ReadOnlyDictionary<string, RadioButton>(writeAction);
         }
 
         public bool OnlyChanged

@@ -36,8 +36,8 @@ namespace Sellezo.MbStudio
     {
       InitializeComponent();
       chk9600.Visible = false;
-      var dictionary = new Dictionary<String, RadioButton>{{"AC", rbnAc}, {"AI", rbnAi}, {"CN", rbnCn}};
-      _writeAction = new ReadOnlyDictionary<string, RadioButton>(dictionary);
+      var writeAction = new Dictionary<String, RadioButton>{{"AC", rbnAc}, {"AI", rbnAi}, {"CN", rbnCn}};
+      _writeAction = new ReadOnlyDictionary<string, RadioButton>(writeAction);
     }
 
     public Boolean OnlyChanged
