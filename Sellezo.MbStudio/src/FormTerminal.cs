@@ -660,7 +660,7 @@ namespace Sellezo.MbStudio
 		private void SendLocalManual(byte fid)
 		{
 			int? param;
-			var at = AtCommand.However(tbxCommand.Text, out param);
+			var at = AtCommand.ParseMnemonic(tbxCommand.Text, out param);
 			tbxCommand.Text = at + param;
 			byte[] bytes;
 			// In command mode the request goes out as a plain text line, "AT" + mnemonic +
@@ -681,7 +681,7 @@ namespace Sellezo.MbStudio
 				return;
 			}
 			int? param;
-			var at = AtCommand.However(tbxCommand.Text, out param);
+			var at = AtCommand.ParseMnemonic(tbxCommand.Text, out param);
 			tbxCommand.Text = at + param;
 			IPacket packet;
 			// Supervised commands, and commands without a parameter, are sent with no value and a

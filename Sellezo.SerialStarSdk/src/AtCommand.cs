@@ -15,7 +15,7 @@ namespace Sellezo.SerialStarSdk
         /// Example: " atPL5\r\n" returns "PL" with paramValue 5. Text shorter than two characters
         /// after trimming makes Substring throw.
         /// </summary>
-        public static string However(string text, out int? paramValue)
+        public static string ParseMnemonic(string text, out int? paramValue)
         {
             char[] trim = { ' ', '\r', '\n' };
 
@@ -51,7 +51,7 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         public static IAtCommand Parse(string text, out int? paramValue)
         {
-            var mnemonic = AtCommand.However(text, out paramValue);
+            var mnemonic = AtCommand.ParseMnemonic(text, out paramValue);
             // Both lookups use the same key, so an unknown mnemonic throws here before any
             // instance is built.
             var typedAsConfigParameter = AtStaticLibrary.Items[mnemonic] as IAtConfigParameter;

@@ -250,7 +250,7 @@ namespace Sellezo.ModuleStandIn
             int? write;
             try
             {
-                mnemonic = AtCommand.However(line, out write);
+                mnemonic = AtCommand.ParseMnemonic(line, out write);
             }
             catch (Exception)
             {

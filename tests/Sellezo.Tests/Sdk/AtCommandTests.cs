@@ -10,7 +10,7 @@ namespace Sellezo.Tests.Sdk
         [Fact]
         public void ParseSplitsLineAndTellsSupervisedApart()
         {
-            Assert.Equal("MY", AtCommand.However(" atmy\r\n", out var none));
+            Assert.Equal("MY", AtCommand.ParseMnemonic(" atmy\r\n", out var none));
             Assert.Null(none);
 
             var pl = AtCommand.Parse(" atPL5\r\n", out var value);
