@@ -19,11 +19,11 @@ namespace Sellezo.SerialStarSdk.Extensions
             var separ = new[] { ',' };
             var intList = new List<int>();
             var noSpaces = new string((text.ToCharArray().Where(c => !char.IsWhiteSpace(c)).ToArray()));
-            var complected = noSpaces.Split(separ, StringSplitOptions.RemoveEmptyEntries);
-            foreach (var item in complected)
+            var items = noSpaces.Split(separ, StringSplitOptions.RemoveEmptyEntries);
+            foreach (var item in items)
             {
                 if (item.Contains(dash))
-                    intList.AddRange(ParseСhain(item, dash));
+                    intList.AddRange(ParseChain(item, dash));
                 else
                     intList.Add(int.Parse(item, NumberStyles.None));
             }
@@ -34,7 +34,7 @@ namespace Sellezo.SerialStarSdk.Extensions
         /// Expands "a-b" into a through b inclusive; a must be strictly less than b, so "5-5"
         /// throws.
         /// </summary>
-        private static int[] ParseСhain(string text, char ranger)
+        private static int[] ParseChain(string text, char ranger)
         {
             var chain = text.Split(new[] { ranger }, StringSplitOptions.RemoveEmptyEntries);
             if (chain.Length != 2)
