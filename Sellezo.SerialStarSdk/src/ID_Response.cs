@@ -34,7 +34,7 @@ namespace Sellezo.SerialStarSdk
                     throw new ArgumentOutOfRangeException("ID_Network");
 
                 // recalculate the value while keeping the system ID bits
-                this.Value = (Value & 0xFFFF) | ((int)value << 16);
+                this.Value = (Value & 0xFFFF) | (value << 16);
             }
         }
 
@@ -51,7 +51,7 @@ namespace Sellezo.SerialStarSdk
                     throw new ArgumentOutOfRangeException("ID_System");
 
                 // recalculate the value while keeping the network ID bits
-                this.Value = (Value & 0x00FF0000) + (int)value;
+                this.Value = (Value & 0x00FF0000) + value;
             }
         }
 
