@@ -12,9 +12,9 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         readonly TxPowerDescriptor[] _txPowerDescriptor;
 
-        protected PL_Descriptor(TxPowerDescriptor[] t)
+        protected PL_Descriptor(TxPowerDescriptor[] table)
         {
-            this._txPowerDescriptor = t;
+            this._txPowerDescriptor = table;
         }
 
         public TxPowerDescriptor[] Table { get { return _txPowerDescriptor; } }
@@ -24,8 +24,7 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         public bool WithinRange(int value)
         {
-            Predicate<TxPowerDescriptor> p = (x) => x.tbi == value;
-            return Array.Exists(_txPowerDescriptor, p);
+            return Array.Exists(_txPowerDescriptor, (x) => x.tbi == value);
         }
     }
 
