@@ -60,12 +60,12 @@ namespace Sellezo.SerialStarSdk
         {
             get
             {
-                var login = GroupName.DeviceMode;
+                var group = GroupName.DeviceMode;
                 return new[]
                 {
-                    new AtConfigParameter("AP", login, 1, new FlatRange(0, 0x06), 0),
-                    new AtConfigParameter("DM", login, 1, new FlatRange(0, 0xFF), 0),
-                    new AtConfigParameter("PT", login, 2, new FlatRange(0, 0xFFFF), 0),
+                    new AtConfigParameter("AP", group, 1, new FlatRange(0, 0x06), 0),
+                    new AtConfigParameter("DM", group, 1, new FlatRange(0, 0xFF), 0),
+                    new AtConfigParameter("PT", group, 2, new FlatRange(0, 0xFFFF), 0),
                 };
             }
         }
@@ -77,15 +77,15 @@ namespace Sellezo.SerialStarSdk
         {
             get
             {
-                var login = GroupName.NetworkAddress;
+                var group = GroupName.NetworkAddress;
                 return new[]
                 {
-                    new AtConfigParameter("MY", login, 2, new FlatRange(0x0001, 0xFFFE), 1),
-                    new AtConfigParameter("ID", login, 3, new FlatRange(0x10001, 0xFEFFFE), 0x10001),
-                    new AtConfigParameter("TX", login, 2, new FlatRange(0x0001, 0xFFFF), 0xFFFF),
-                    new AtConfigParameter("UR", login, 2, new FlatRange(0x0001, 0xFFFE), 1),
-                    new AtConfigParameter("DR", login, 2, new FlatRange(0x0001, 0xFFFE), 1),
-                    new AtConfigParameter("NM", login, 2, new FlatRange(0x0000, 0xFFFE), 0),
+                    new AtConfigParameter("MY", group, 2, new FlatRange(0x0001, 0xFFFE), 1),
+                    new AtConfigParameter("ID", group, 3, new FlatRange(0x10001, 0xFEFFFE), 0x10001),
+                    new AtConfigParameter("TX", group, 2, new FlatRange(0x0001, 0xFFFF), 0xFFFF),
+                    new AtConfigParameter("UR", group, 2, new FlatRange(0x0001, 0xFFFE), 1),
+                    new AtConfigParameter("DR", group, 2, new FlatRange(0x0001, 0xFFFE), 1),
+                    new AtConfigParameter("NM", group, 2, new FlatRange(0x0000, 0xFFFE), 0),
                 };
             }
         }
@@ -139,13 +139,13 @@ namespace Sellezo.SerialStarSdk
         {
             get
             {
-                var login = GroupName.PulseWidthMod;
+                var group = GroupName.PulseWidthMod;
                 return new[]
                 {
-                    new AtConfigParameter("M1", login, 2, new FlatRange(0, 13000), 0),
-                    new AtConfigParameter("M2", login, 2, new FlatRange(0, 13000), 0),
-                    new AtConfigParameter("M3", login, 2, new FlatRange(0, 13000), 0),
-                    new AtConfigParameter("M4", login, 2, new FlatRange(0, 13000), 0),
+                    new AtConfigParameter("M1", group, 2, new FlatRange(0, 13000), 0),
+                    new AtConfigParameter("M2", group, 2, new FlatRange(0, 13000), 0),
+                    new AtConfigParameter("M3", group, 2, new FlatRange(0, 13000), 0),
+                    new AtConfigParameter("M4", group, 2, new FlatRange(0, 13000), 0),
                 };
             }
         }
@@ -156,13 +156,13 @@ namespace Sellezo.SerialStarSdk
         {
             get
             {
-                var login = GroupName.RadioFrequency;
+                var group = GroupName.RadioFrequency;
                 return new[]
                 {
-                    new AtConfigParameter("CH", login, 1, new FlatRange(0, 5), 1),
-                    new AtConfigParameter("CF", login, 4, new FlatRange(779000000, 928000000), 868749756),
-                    new AtConfigParameter("RB", login, 1, new FlatRange(1, 10), 6),
-                    new AtConfigParameter("PL", login, 1, null, -1),
+                    new AtConfigParameter("CH", group, 1, new FlatRange(0, 5), 1),
+                    new AtConfigParameter("CF", group, 4, new FlatRange(779000000, 928000000), 868749756),
+                    new AtConfigParameter("RB", group, 1, new FlatRange(1, 10), 6),
+                    new AtConfigParameter("PL", group, 1, null, -1),
                 };
             }
         }
@@ -171,14 +171,14 @@ namespace Sellezo.SerialStarSdk
         {
             get
             {
-                var login = GroupName.SleepMode;
+                var group = GroupName.SleepMode;
                 return new[]
                 {
-                    new AtConfigParameter("SM", login, 1, new FlatRange(0, 5), 0),
-                    new AtConfigParameter("SP", login, 4, new FlatRange(0x0001, 0x41E9890), 0x05DC),
-                    new AtConfigParameter("ST", login, 2, new FlatRange(0x000, 0x7CF), 0x0014),
-                    new AtConfigParameter("SO", login, 1, new FlatRange(0x00, 0xFF), 0x06),
-                    new AtConfigParameter("DS", login, 1, new FlatRange(0x00, 0xFF), 0x00),
+                    new AtConfigParameter("SM", group, 1, new FlatRange(0, 5), 0),
+                    new AtConfigParameter("SP", group, 4, new FlatRange(0x0001, 0x41E9890), 0x05DC),
+                    new AtConfigParameter("ST", group, 2, new FlatRange(0x000, 0x7CF), 0x0014),
+                    new AtConfigParameter("SO", group, 1, new FlatRange(0x00, 0xFF), 0x06),
+                    new AtConfigParameter("DS", group, 1, new FlatRange(0x00, 0xFF), 0x00),
                 };
             }
         }
