@@ -9,18 +9,18 @@ namespace Sellezo.SerialStarSdk.Constraints
     /// </summary>
     public class SingleRange : IntRange
     {
-        private readonly int _a;
-        public SingleRange(int a)
+        private readonly int _value;
+        public SingleRange(int value)
         {
-            _a = a;
+            _value = value;
         }
 
         public override bool WithinRange(int paramValue)
         {
-            return paramValue == _a;
+            return paramValue == _value;
         }
-        public override int Max { get { return _a; } }
-        public override int Min { get { return _a; } }
+        public override int Max { get { return _value; } }
+        public override int Min { get { return _value; } }
     }
 
     public abstract class IntRange : IValueRange
@@ -106,20 +106,20 @@ namespace Sellezo.SerialStarSdk.Constraints
     /// </summary>
     public class FlatRange : IntRange
     {
-        private readonly int _a;
-        private readonly int _b;
-        public FlatRange(int a, int b)
+        private readonly int _min;
+        private readonly int _max;
+        public FlatRange(int min, int max)
         {
-            _a = a;
-            _b = b;
+            _min = min;
+            _max = max;
         }
         public override bool WithinRange(int paramValue)
         {
-            return paramValue >= _a && paramValue <= _b;
+            return paramValue >= _min && paramValue <= _max;
         }
 
-        public override int Max { get { return _b; } }
+        public override int Max { get { return _max; } }
 
-        public override int Min { get { return _a; } }
+        public override int Min { get { return _min; } }
     }
 }
