@@ -59,8 +59,8 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         public static string VersionAsFText(FwVersionId ver)
         {
-            var num = ((byte)ver).ToString("X2");
-            return $"{num[0]}.{num[1]}";
+            var hex = ((byte)ver).ToString("X2");
+            return $"{hex[0]}.{hex[1]}";
         }
 
         private VR_Response(string board, string project, string role, string stamp, string version, string tagId)
