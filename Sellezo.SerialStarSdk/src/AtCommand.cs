@@ -117,12 +117,12 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         protected AtCommand(string mnemonic)
         {
-            var mask = AtStaticLibrary.Items[mnemonic.ToUpper()];
+            var libraryEntry = AtStaticLibrary.Items[mnemonic.ToUpper()];
 
-            this.RxTimeout = mask.RxTimeout;
-            this.Mnemonic = mask.Mnemonic;
-            this.Group = mask.Group;
-            this.Modes = mask.Modes;
+            this.RxTimeout = libraryEntry.RxTimeout;
+            this.Mnemonic = libraryEntry.Mnemonic;
+            this.Group = libraryEntry.Group;
+            this.Modes = libraryEntry.Modes;
         }
 
         public override string ToString()

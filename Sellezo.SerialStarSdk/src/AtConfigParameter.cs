@@ -172,11 +172,11 @@ namespace Sellezo.SerialStarSdk
         /// </summary>
         public AtConfigParameter(string mnemonic, int paramValue) : base(mnemonic)
         {
-            IAtConfigParameter o = AtStaticLibrary.Items[mnemonic] as IAtConfigParameter;
+            IAtConfigParameter libraryEntry = AtStaticLibrary.Items[mnemonic] as IAtConfigParameter;
 
-            this.ValueRange = o.ValueRange;
-            this.PackLength = o.PackLength;
-            this.DefaultValue = o.DefaultValue;
+            this.ValueRange = libraryEntry.ValueRange;
+            this.PackLength = libraryEntry.PackLength;
+            this.DefaultValue = libraryEntry.DefaultValue;
             this.ParamValue = paramValue;
             this.Shadow = new ConfigParameterShadow(this);
         }
