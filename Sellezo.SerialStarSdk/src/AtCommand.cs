@@ -83,8 +83,7 @@ namespace Sellezo.SerialStarSdk
             {
                 if (mnemonic == "VR")
                 {
-                    // 9 bytes, the same as VR_PmResponse.STRUCT_LENGTH.
-                    retval = 1 + 1 + 7;
+                    retval = VR_PmResponse.STRUCT_LENGTH;
                 }
                 else
                 {
