@@ -1,4 +1,5 @@
 using System;
+using Sellezo.TelvaNix;
 
 namespace Sellezo.SerialStarSdk
 {
@@ -44,7 +45,7 @@ namespace Sellezo.SerialStarSdk
             if ((data.Length < (offset + STRUCT_LENGTH)))
                 throw new FormatException("Unable to parse VR PMode response.");
 
-            var pstamp = new byte[4];
+            var pstamp = new byte[BuildTimeStamp.PSTAMP_LENGTH];
 
             // The stamp at offset 5 is copied, so later reuse of data does not change it. Its four
             // bytes fit BuildTimeStamp.Parse at offset 0.
