@@ -20,7 +20,7 @@ namespace Sellezo.SerialStarSdk.Config
         private IModuleConfig _moduleConfig;
         private string _portName;
         private ushort _remoteAddress;
-        private SourceOfСonfiguration _source;
+        private SourceOfConfiguration _source;
         private DateTime _stamp;
 
         public ConfigSource()
@@ -35,7 +35,7 @@ namespace Sellezo.SerialStarSdk.Config
         {
             get 
             {
-                if (_source != SourceOfСonfiguration.LocalModule && _source != SourceOfСonfiguration.RemoteModule)
+                if (_source != SourceOfConfiguration.LocalModule && _source != SourceOfConfiguration.RemoteModule)
                     throw new InvalidOperationException("ConfigSource is not the UART");
 
                 return _baudRate;
@@ -55,7 +55,7 @@ namespace Sellezo.SerialStarSdk.Config
         {
             get
             {
-                if (_source != SourceOfСonfiguration.Xml)
+                if (_source != SourceOfConfiguration.Xml)
                     throw new InvalidOperationException("ConfigSource is not the XML file");
                 return _fileName;
             }
@@ -73,7 +73,7 @@ namespace Sellezo.SerialStarSdk.Config
         {
             get
             {
-                if (_source != SourceOfСonfiguration.LocalModule && _source != SourceOfСonfiguration.RemoteModule)
+                if (_source != SourceOfConfiguration.LocalModule && _source != SourceOfConfiguration.RemoteModule)
                     throw new InvalidOperationException("ConfigSource is not the UART");
 
                 return _portName;
@@ -86,7 +86,7 @@ namespace Sellezo.SerialStarSdk.Config
         {
             get
             {
-                if (_source != SourceOfСonfiguration.RemoteModule)
+                if (_source != SourceOfConfiguration.RemoteModule)
                     throw new InvalidOperationException("ConfigSource is not the Remote Module");
 
                 return _remoteAddress;
@@ -95,7 +95,7 @@ namespace Sellezo.SerialStarSdk.Config
             private set => _remoteAddress = value;
         }
 
-        public SourceOfСonfiguration Source
+        public SourceOfConfiguration Source
         {
             get => _source;
             private set => _source = value;
@@ -112,29 +112,29 @@ namespace Sellezo.SerialStarSdk.Config
 
                 switch (_source)
                 {
-                    case SourceOfСonfiguration.Default:
+                    case SourceOfConfiguration.Default:
                         description = "Default";
                         break;
 
-                    case SourceOfСonfiguration.Empty:
+                    case SourceOfConfiguration.Empty:
                         description = string.Empty;
                         break;
 
-                    case SourceOfСonfiguration.LocalModule:
+                    case SourceOfConfiguration.LocalModule:
                         description = string.Format("Local ({0}/{1}/Command Mode) {2}",
                             _portName, _baudRate, _stamp.ToString("HH:mm:ss"));
                         break;
 
-                    case SourceOfСonfiguration.RemoteModule:
+                    case SourceOfConfiguration.RemoteModule:
                         description = string.Format("({0}/{1}) Remote module 0x{2} {3}",
                             _portName, _baudRate, _remoteAddress.ToString("X4"), _stamp.ToString("HH:mm:ss"));
                         break;
 
-                    case SourceOfСonfiguration.Xml:
+                    case SourceOfConfiguration.Xml:
                         description = "File [" + Path.GetFileName(_fileName) + "]";
                         break;
 
-                    // Reached only if a new SourceOfСonfiguration value is added without a case
+                    // Reached only if a new SourceOfConfiguration value is added without a case
                     // here.
                     default:
                         throw new ArgumentOutOfRangeException("СonfigurationSources");
@@ -153,12 +153,12 @@ namespace Sellezo.SerialStarSdk.Config
             IModuleConfig moduleConfig = Sellezo.SerialStarSdk.Config.ModuleConfig.FromBoardId(
                 boardId,
                 fwVersion);
-            Update(null, moduleConfig, null, 0, UNKNOWN, SourceOfСonfiguration.Default);
+            Update(null, moduleConfig, null, 0, UNKNOWN, SourceOfConfiguration.Default);
         }
 
         public void Empty()
         {
-            Update(null, null, null, 0, UNKNOWN, SourceOfСonfiguration.Empty);
+            Update(null, null, null, 0, UNKNOWN, SourceOfConfiguration.Empty);
         }
 
         public void Local(string portName, int baudRate, IModuleConfig moduleConfig)
@@ -168,7 +168,7 @@ namespace Sellezo.SerialStarSdk.Config
             if (moduleConfig == null)
                 throw new ArgumentNullException("moduleConfig");
 
-            Update(null, moduleConfig, portName, baudRate, UNKNOWN, SourceOfСonfiguration.LocalModule);
+            Update(null, moduleConfig, portName, baudRate, UNKNOWN, SourceOfConfiguration.LocalModule);
         }
 
         public void Remote(string portName, int baudRate, ushort remoteAddress, IModuleConfig moduleConfig)
@@ -178,7 +178,7 @@ namespace Sellezo.SerialStarSdk.Config
             if (moduleConfig == null)
                 throw new ArgumentNullException("moduleConfig");
 
-            Update(null, moduleConfig, portName, baudRate, remoteAddress, SourceOfСonfiguration.RemoteModule);
+            Update(null, moduleConfig, portName, baudRate, remoteAddress, SourceOfConfiguration.RemoteModule);
         }
 
         /// <summary>
@@ -189,7 +189,7 @@ namespace Sellezo.SerialStarSdk.Config
             if (fileName == null)
                 throw new ArgumentNullException("fileName");
 
-            Update(fileName, moduleConfig, null, 0, UNKNOWN, SourceOfСonfiguration.Xml);
+            Update(fileName, moduleConfig, null, 0, UNKNOWN, SourceOfConfiguration.Xml);
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace Sellezo.SerialStarSdk.Config
         /// don't apply are set to null or 0.
         /// </summary>
         private void Update(string fileName, IModuleConfig moduleConfig, 
-            string portName, int baudRate, ushort remoteAddress, SourceOfСonfiguration source)
+            string portName, int baudRate, ushort remoteAddress, SourceOfConfiguration source)
         {
             BaudRate = baudRate;
             FileName = fileName;

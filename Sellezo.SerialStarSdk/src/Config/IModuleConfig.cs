@@ -7,7 +7,7 @@ namespace Sellezo.SerialStarSdk.Config
   /// <summary>
   /// Contains source load configuration: specific configuration file or default values.
   /// </summary>
-  public enum SourceOfСonfiguration
+  public enum SourceOfConfiguration
 	{
     /// <summary>
     /// Configuration is empty.

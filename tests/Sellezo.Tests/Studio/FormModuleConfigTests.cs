@@ -159,7 +159,7 @@ namespace Sellezo.Tests.Studio
                 _form.OpenFile(path);
 
                 Assert.Equal("Ready", Status);
-                Assert.Equal(SourceOfСonfiguration.Xml, _form.Config.Source);
+                Assert.Equal(SourceOfConfiguration.Xml, _form.Config.Source);
                 Assert.Equal(0x1234, (int)Find<NumericUpDown>("nudMY").Value);
                 Assert.Contains("mb30.xml", Source);
             });
@@ -206,7 +206,7 @@ namespace Sellezo.Tests.Studio
                     await _form.ReadLocal(standIn.Port, 9600, false, false);
 
                     Assert.Equal("Ready", Status);
-                    Assert.Equal(SourceOfСonfiguration.LocalModule, _form.Config.Source);
+                    Assert.Equal(SourceOfConfiguration.LocalModule, _form.Config.Source);
                     Assert.Equal(FwBoardId.TelvaNix868_30, _form.Config.ModuleConfig.Firmware.BoardId);
                     Assert.Equal(0x0777, (int)Find<NumericUpDown>("nudMY").Value);
                     Assert.StartsWith("Local (" + standIn.Port, Source);
@@ -225,7 +225,7 @@ namespace Sellezo.Tests.Studio
                     await _form.ReadRemote(standIn.Port, 9600, false, 0x0002, 300, false);
 
                     Assert.Equal("Ready", Status);
-                    Assert.Equal(SourceOfСonfiguration.RemoteModule, _form.Config.Source);
+                    Assert.Equal(SourceOfConfiguration.RemoteModule, _form.Config.Source);
                     Assert.Equal(0x0123, (int)Find<NumericUpDown>("nudNM").Value);
                     Assert.Contains("Remote module 0x0002", Source);
                 });
@@ -368,7 +368,7 @@ namespace Sellezo.Tests.Studio
                     _form.NewDefault(FwBoardId.TelvaNix868_20);
                     _form.OpenFile(path);
                     Assert.Contains("notes.xml", Status);
-                    Assert.Equal(SourceOfСonfiguration.Default, _form.Config.Source);
+                    Assert.Equal(SourceOfConfiguration.Default, _form.Config.Source);
 
                     // A config of the other board (MB20 to the MB30 module).
                     await _form.WriteLocal(standIn.Port, 9600, false, false, "AC", false);
@@ -381,7 +381,7 @@ namespace Sellezo.Tests.Studio
                     // A timeout: no node answers at 0x0009.
                     await _form.ReadRemote(standIn.Port, 9600, false, 0x0009, 100, false);
                     Assert.Contains("Timout", Status);
-                    Assert.Equal(SourceOfСonfiguration.Default, _form.Config.Source);
+                    Assert.Equal(SourceOfConfiguration.Default, _form.Config.Source);
 
                     // A cancelled dialog: the port dialog of "Read Local Module" is closed.
                     using (ClosePortDialogs())
