@@ -27,7 +27,7 @@ namespace Sellezo.MbStudio
 
 		private Button btnSend;
 		private LinkLabel llbClearInOutLog;
-		private RichTextInOutLog rtbInOutLog;
+		private RichTextBox rtbInOutLog;
 		private TextBox tbxCommand;
 		private Button btn3Plus;
 		private Label lblDelay;
@@ -752,7 +752,7 @@ namespace Sellezo.MbStudio
 			this.btn3Plus = new System.Windows.Forms.Button();
 			this.btnSend = new System.Windows.Forms.Button();
 			this.llbClearInOutLog = new System.Windows.Forms.LinkLabel();
-			this.rtbInOutLog = new System.Windows.Forms.RichTextInOutLog();
+			this.rtbInOutLog = new System.Windows.Forms.RichTextBox();
 			this.tspMain = new System.Windows.Forms.ToolStrip();
 			this.tslblPort = new System.Windows.Forms.ToolStripLabel();
 			this.tscboPort = new System.Windows.Forms.ToolStripComboBox();
