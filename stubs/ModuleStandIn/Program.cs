@@ -53,7 +53,7 @@ namespace Sellezo.ModuleStandIn
 
         public Node(FwBoardId board, byte rssi)
         {
-            var config = board == FwBoardId.TelvaNix868_20 ? ModuleConfig.Defualt_TelvaNix868_20 : ModuleConfig.Defualt_TelvaNix868_30;
+            var config = board == FwBoardId.TelvaNix868_20 ? ModuleConfig.Default_TelvaNix868_20 : ModuleConfig.Default_TelvaNix868_30;
             foreach (var p in config.Items.Values)
                 Items.Add(p.Mnemonic, p);
             // The board without B1 answers the library default, 1 (pin not available).

@@ -17,9 +17,9 @@ namespace Sellezo.SerialStarSdk.Config
         /// <summary>
         /// Both defaults are built fresh on every read, so callers never share one instance.
         /// </summary>
-        public static IModuleConfig Defualt_TelvaNix868_20 => FromBoardId(FwBoardId.TelvaNix868_20, FwVersionId.Build30);
+        public static IModuleConfig Default_TelvaNix868_20 => FromBoardId(FwBoardId.TelvaNix868_20, FwVersionId.Build30);
 
-        public static IModuleConfig Defualt_TelvaNix868_30 => FromBoardId(FwBoardId.TelvaNix868_30, FwVersionId.Build30);
+        public static IModuleConfig Default_TelvaNix868_30 => FromBoardId(FwBoardId.TelvaNix868_30, FwVersionId.Build30);
 
         /// <summary>
         /// Called from the base constructor after Firmware is set, so overrides may read Firmware

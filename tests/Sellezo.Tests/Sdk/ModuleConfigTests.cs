@@ -15,7 +15,7 @@ namespace Sellezo.Tests.Sdk
         [InlineData(FwBoardId.TelvaNix868_30, 193, 129)]
         public void DefaultConfigPerBoard(FwBoardId board, int defaultPl, int foreignPl)
         {
-            var cfg = board == FwBoardId.TelvaNix868_20 ? ModuleConfig.Defualt_TelvaNix868_20 : ModuleConfig.Defualt_TelvaNix868_30;
+            var cfg = board == FwBoardId.TelvaNix868_20 ? ModuleConfig.Default_TelvaNix868_20 : ModuleConfig.Default_TelvaNix868_30;
             var table = board == FwBoardId.TelvaNix868_20 ? TxPowerStaticLibraryTelvaNix868.TelvaNix_868_20 : TxPowerStaticLibraryTelvaNix868.TelvaNix_868_30;
 
             Assert.Equal(board, cfg.Firmware.BoardId);
@@ -36,7 +36,7 @@ namespace Sellezo.Tests.Sdk
 
         static IModuleConfig Edited()
         {
-            var cfg = ModuleConfig.Defualt_TelvaNix868_30;
+            var cfg = ModuleConfig.Default_TelvaNix868_30;
             cfg.Items["MY"].ParamValue = 0x1234;
             cfg.Items["CF"].ParamValue = 868000000;
             cfg.Items["PL"].ParamValue = 128;
@@ -68,7 +68,7 @@ namespace Sellezo.Tests.Sdk
             var path = Path.GetTempFileName();
             try
             {
-                var cfg = ModuleConfig.Defualt_TelvaNix868_20;
+                var cfg = ModuleConfig.Default_TelvaNix868_20;
                 cfg.Items["MY"].ParamValue = 7;
                 cfg.Write(path);
                 var doc = XDocument.Load(path);
@@ -96,7 +96,7 @@ namespace Sellezo.Tests.Sdk
         [Fact]
         public void TracksChanges()
         {
-            var cfg = ModuleConfig.Defualt_TelvaNix868_30;
+            var cfg = ModuleConfig.Default_TelvaNix868_30;
             var my = cfg.Items["MY"];
             my.ParamValue = 5;
             Assert.True(cfg.Dirty);
@@ -115,7 +115,7 @@ namespace Sellezo.Tests.Sdk
             Assert.Equal(7, my.ParamValue);
 
             Assert.Throws<InvalidOperationException>(() =>
-                cfg.ApplySubstrate(ModuleConfig.Defualt_TelvaNix868_20.Firmware, new IAtConfigParameter[0]));
+                cfg.ApplySubstrate(ModuleConfig.Default_TelvaNix868_20.Firmware, new IAtConfigParameter[0]));
         }
     }
 }

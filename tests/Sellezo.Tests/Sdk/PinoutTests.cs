@@ -12,7 +12,7 @@ namespace Sellezo.Tests.Sdk
         [Fact]
         public void ReassignSingleLineFunctionThenUndo()
         {
-            var cfg = ModuleConfig.Defualt_TelvaNix868_30;
+            var cfg = ModuleConfig.Default_TelvaNix868_30;
             var pinout = cfg.PinoutConfig;
             var changes = 0;
             pinout.PinoutChanged += (s, e) => changes++;
@@ -36,7 +36,7 @@ namespace Sellezo.Tests.Sdk
         [Fact]
         public void SingleLineAndUnavailablePinsAreRefused()
         {
-            var pins = ModuleConfig.Defualt_TelvaNix868_30.PinoutConfig.Pins;
+            var pins = ModuleConfig.Default_TelvaNix868_30.PinoutConfig.Pins;
             var e = Assert.Throws<SingleLineConstraintException>(() => pins[4].PinMode = PinMode.UartTx);
             Assert.Equal("UART TX", e.LineMode);
             Assert.Throws<NotSupportedException>(() => pins[8].PinMode = PinMode.Disabled);
@@ -52,8 +52,8 @@ namespace Sellezo.Tests.Sdk
             Assert.True(noPin == null);
             Assert.False(noPinout != null);
 
-            var first = (PinoutConfig)ModuleConfig.Defualt_TelvaNix868_30.PinoutConfig;
-            var second = (PinoutConfig)ModuleConfig.Defualt_TelvaNix868_30.PinoutConfig;
+            var first = (PinoutConfig)ModuleConfig.Default_TelvaNix868_30.PinoutConfig;
+            var second = (PinoutConfig)ModuleConfig.Default_TelvaNix868_30.PinoutConfig;
             Assert.True(first == second);
             Assert.Contains(second, new System.Collections.Generic.HashSet<PinoutConfig> { first });
         }
@@ -61,8 +61,8 @@ namespace Sellezo.Tests.Sdk
         [Fact]
         public void Pin15IsAssignableOnlyOnMb30()
         {
-            var mb20 = ModuleConfig.Defualt_TelvaNix868_20.PinoutConfig;
-            var mb30 = ModuleConfig.Defualt_TelvaNix868_30.PinoutConfig;
+            var mb20 = ModuleConfig.Default_TelvaNix868_20.PinoutConfig;
+            var mb30 = ModuleConfig.Default_TelvaNix868_30.PinoutConfig;
             Assert.Equal(36, mb20.Pins.Count);
             Assert.Equal(PinMode.NotAvailable, mb20.Pins[15].PinMode);
             Assert.DoesNotContain(mb20.AssignablePins, x => x.PinNumber == 15);

@@ -152,7 +152,7 @@ namespace Sellezo.Tests.Studio
             OnUi(() =>
             {
                 var path = Path.Combine(_dir, "mb30.xml");
-                var config = ModuleConfig.Defualt_TelvaNix868_30;
+                var config = ModuleConfig.Default_TelvaNix868_30;
                 config.Items["MY"].ParamValue = 0x1234;
                 config.Write(path);
 
@@ -258,7 +258,7 @@ namespace Sellezo.Tests.Studio
             using (var standIn = new StandIn())
             {
                 var path = Path.Combine(_dir, "file.xml");
-                var config = ModuleConfig.Defualt_TelvaNix868_30;
+                var config = ModuleConfig.Default_TelvaNix868_30;
                 config.Items["NM"].ParamValue = 4;
                 config.Write(path);
                 OnUi(async () =>

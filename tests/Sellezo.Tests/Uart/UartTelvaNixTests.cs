@@ -187,13 +187,13 @@ namespace Sellezo.Tests.Uart
         {
             _uart.EnableMode(UartMode.Packet);
             Write("MY", 0x55);
-            var config = ModuleConfig.Defualt_TelvaNix868_30;
+            var config = ModuleConfig.Default_TelvaNix868_30;
             config.Items["NM"].ParamValue = 11;
             _uart.WriteModuleConfig(config, onlyChanged: true);
             Assert.Equal(new[] { 11, 0x55 }, new[] { Read("NM"), Read("MY") });
             _uart.WriteModuleConfig(config, new AtSupervised("WR"));
             Assert.Equal(1, Read("MY"));
-            Assert.Throws<IncompatibleConfigurationsException>(() => _uart.WriteModuleConfig(ModuleConfig.Defualt_TelvaNix868_20));
+            Assert.Throws<IncompatibleConfigurationsException>(() => _uart.WriteModuleConfig(ModuleConfig.Default_TelvaNix868_20));
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace Sellezo.Tests.WinForms
         private static readonly Color Dirty = Color.FromArgb(160, 255, 190);
 
         private readonly Form _form = new Form { Size = new Size(800, 600) };
-        private readonly IModuleConfig _config = ModuleConfig.Defualt_TelvaNix868_30;
+        private readonly IModuleConfig _config = ModuleConfig.Default_TelvaNix868_30;
 
         public WinFormsTests() => _form.Show();
 
@@ -37,7 +37,7 @@ namespace Sellezo.Tests.WinForms
 
         private static IModuleConfig Config(int my)
         {
-            var config = ModuleConfig.Defualt_TelvaNix868_30;
+            var config = ModuleConfig.Default_TelvaNix868_30;
             config.Items["MY"].ParamValue = my;
             return config;
         }
