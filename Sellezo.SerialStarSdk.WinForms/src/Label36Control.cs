@@ -54,7 +54,7 @@ namespace Sellezo.SerialStarSdk.WinForms
       {
         for (int pinNumber = 1; pinNumber <= PIN_COUNT; pinNumber++)
         {
-          DrawPinNumber(e.Graphics, pinNumber, ColorSkin.Dark.Unavailible.PinNumber);
+          DrawPinNumber(e.Graphics, pinNumber, ColorSkin.Dark.Unavailable.PinNumber);
         }
         return;
       }
@@ -65,7 +65,7 @@ namespace Sellezo.SerialStarSdk.WinForms
         Status status = ColorSkin.Dark.Normal;
         if (pin.Assignment.Pacs.HasFlag(PinAccessibilities.Absent))
         {
-          status = ColorSkin.Dark.Unavailible;
+          status = ColorSkin.Dark.Unavailable;
         }
         else if ((pin as PinConfigurable).At.Shadow.Dirty)
         {
@@ -175,7 +175,7 @@ namespace Sellezo.SerialStarSdk.WinForms
       internal Status MouseOver { get; set; }
       internal Status Normal { get; set; }
       internal Status Selected { get; set; }
-      internal Status Unavailible { get; set; }
+      internal Status Unavailable { get; set; }
     }
 
     /// <summary>
@@ -222,7 +222,7 @@ namespace Sellezo.SerialStarSdk.WinForms
             Pin = new Element { Fill = trans, Frame = trans, Text = trans },
             PinNumber = new Element { Fill = Color.FromArgb(240, 220, 180), Frame = trans, Text = back }
           },
-          Unavailible = new Status
+          Unavailable = new Status
           {
             Label = new Element { Fill = back, Frame = trans, Text = Color.FromArgb(32, 32, 34) },
             Pin = new Element { Fill = trans, Frame = trans, Text = trans },
