@@ -1,15 +1,16 @@
 namespace Sellezo.SerialStarSdk.WinForms
 {
   /// <summary>
-  /// Tracks three pin numbers: D is the pin under the mouse at button down, H the hovered pin and S
-  /// the selected pin. NO_ONE marks an empty slot, so a pin number only counts if it is above -1.
+  /// Tracks three pin numbers: _downPin is the pin under the mouse at button down, _hoverPin the
+  /// hovered pin and _selectedPin the selected pin. NO_ONE marks an empty slot, so a pin number only
+  /// counts if it is above -1.
   /// </summary>
   internal class HotMachine
   {
     private const int NO_ONE = -1;
-    private int D;
-    private int H;
-    private int S;
+    private int _downPin;
+    private int _hoverPin;
+    private int _selectedPin;
 
     public HotMachine()
     {
@@ -20,7 +21,7 @@ namespace Sellezo.SerialStarSdk.WinForms
     {
       get
       {
-        return H > NO_ONE;
+        return _hoverPin > NO_ONE;
       }
     }
 
@@ -28,7 +29,7 @@ namespace Sellezo.SerialStarSdk.WinForms
     {
       get
       {
-        return S > NO_ONE;
+        return _selectedPin > NO_ONE;
       }
     }
 
@@ -36,7 +37,7 @@ namespace Sellezo.SerialStarSdk.WinForms
     {
       get
       {
-        return H;
+        return _hoverPin;
       }
     }
 
@@ -44,7 +45,7 @@ namespace Sellezo.SerialStarSdk.WinForms
     {
       get
       {
-        return S;
+        return _selectedPin;
       }
     }
 
@@ -54,7 +55,7 @@ namespace Sellezo.SerialStarSdk.WinForms
       {
         // The press and release happened on the same pin, and that pin is not the one already
         // selected.
-        return HasSelection && ClickSame && S != H;
+        return HasSelection && ClickSame && _selectedPin != _hoverPin;
       }
     }
 
@@ -62,7 +63,7 @@ namespace Sellezo.SerialStarSdk.WinForms
     {
       get
       {
-        return D == NO_ONE;
+        return _downPin == NO_ONE;
       }
     }
 
@@ -70,40 +71,40 @@ namespace Sellezo.SerialStarSdk.WinForms
     {
       get
       {
-        return D == H && HasHover;
+        return _downPin == _hoverPin && HasHover;
       }
     }
 
     internal void Clear()
     {
-      D = NO_ONE;
-      H = NO_ONE;
-      S = NO_ONE;
+      _downPin = NO_ONE;
+      _hoverPin = NO_ONE;
+      _selectedPin = NO_ONE;
     }
 
     internal void HideSelection()
     {
-      S = NO_ONE;
+      _selectedPin = NO_ONE;
     }
 
     internal bool MouseLeave()
     {
       bool hadHover = HasHover;
-      H = NO_ONE;
+      _hoverPin = NO_ONE;
       return hadHover;
     }
 
     internal bool MouseMove(int pinNumber)
     {
       // Reports whether the hovered pin changed.
-      bool change = H != pinNumber;
-      H = pinNumber;
+      bool change = _hoverPin != pinNumber;
+      _hoverPin = pinNumber;
       return change;
     }
 
     internal void MouseDown()
     {
-      D = H;
+      _downPin = _hoverPin;
     }
 
     internal Result MouseUp()
@@ -113,15 +114,15 @@ namespace Sellezo.SerialStarSdk.WinForms
       // release on another pin leaves the selection unchanged.
       if (ClickOther || ClickSame && !HasSelection)
       {
-        S = D;
+        _selectedPin = _downPin;
         result = Result.Selected;
       }
       else if (ClickSame && HasSelection)
       {
-        S = NO_ONE;
+        _selectedPin = NO_ONE;
         result = Result.Undone;
       }
-      D = NO_ONE;
+      _downPin = NO_ONE;
       return result;
     }
 
