@@ -170,7 +170,7 @@ namespace Sellezo.SerialStarSdk.Uart
             var sorted = new List<int>(){
                 defaultBaudRate
             };
-            sorted.AddRange(rates.Where<int>((x => x != defaultBaudRate)).OrderBy<int, int>((x => x)));
+            sorted.AddRange(rates.Where(x => x != defaultBaudRate).OrderBy(x => x));
             return sorted;
         }
 
@@ -436,13 +436,13 @@ namespace Sellezo.SerialStarSdk.Uart
                     {
                         if (_pmWaitHandle.LocalAcknowledge != null)
                         {
-                            var ias = _pmWaitHandle.LocalAcknowledge as IPacketAtStatus;
-                            if (ias.Status != StatusAtCommand.Ok)
+                            var localAcknowledge = _pmWaitHandle.LocalAcknowledge as IPacketAtStatus;
+                            if (localAcknowledge.Status != StatusAtCommand.Ok)
                             {
                                 throw new ResponseStatusException(string.Format(
                                     "Local status for {0} is {1}."
                                     , request.Mnemonic
-                                    , ias.Status)
+                                    , localAcknowledge.Status)
                                 );
                             }
                         }
@@ -1012,14 +1012,14 @@ namespace Sellezo.SerialStarSdk.Uart
                 SendRequestAndWaitResponse(request, ra.TimeoutMs);
                 if (!IsCancellationRequested)
                 {
-                    var prsp = _pmWaitHandle.Response as IPacketAtParameterResponse;
-                    if (prsp.Status != StatusAtCommand.Ok)
+                    var rsp = _pmWaitHandle.Response as IPacketAtParameterResponse;
+                    if (rsp.Status != StatusAtCommand.Ok)
                     {
                         throw new ResposneFormatException(
                             string.Format(
                                 "PmWriteRemote {0} status {1}."
                                 , at.Mnemonic
-                                , prsp.Status)
+                                , rsp.Status)
                         );
                     }
                 }
