@@ -44,8 +44,7 @@ namespace Sellezo.SerialStarSdk.Uart
                         // Removes everything from the start up to and including the prompt, so
                         // bytes before the reply are handed over too.
                         var bytes = _rxBuffer.RemoveAt(i, end);
-                        var str = UartBase.Encoding.GetString(bytes);
-                        _action.Invoke(str);
+                        _action.Invoke(UartBase.Encoding.GetString(bytes));
                         // Loops only while enough bytes remain to hold another whole reply.
                         redo = _rxBuffer.Occupancy >= MIN_LENGTH;
                         break;
