@@ -244,12 +244,12 @@ namespace Sellezo.MbStudio
 			RefreshStatus();
 			try
 			{
-				var baudIndex = await Task.Run(() =>  _serialStar.EnableMode(mode));
+				var baudRate = await Task.Run(() =>  _serialStar.EnableMode(mode));
 				// Detached while the baud combo is set so that TscboBaud_SelectedIndexChanged does
 				// not push the value back into _serialStar. EnableMode has already switched the
 				// port speed, and echoing it would write the baud rate a second time.
 				tscboBaud.SelectedIndexChanged -= TscboBaud_SelectedIndexChanged;
-				tscboBaud.ComboBox.SelectedItem = baudIndex;
+				tscboBaud.ComboBox.SelectedItem = baudRate;
 				tscboBaud.SelectedIndexChanged += TscboBaud_SelectedIndexChanged;
 				RefreshPortTitle();
 			}
@@ -285,15 +285,15 @@ namespace Sellezo.MbStudio
 							// If reading AP fails for any reason, the empty catch leaves the mode
 							// as Unknown and ExitCm still runs with Unknown, so leaving command
 							// mode never depends on the parameter read.
-							var iMode = UartMode.Unknown;
+							var continueMode = UartMode.Unknown;
 							try
 							{
 								var ap = new AtConfigParameter("AP");
 								_serialStar.ReadParameter(ap, null);
-								iMode = (UartMode)ap.ParamValue;
+								continueMode = (UartMode)ap.ParamValue;
 							}
 							catch { }
-							_serialStar.ExitCm(iMode);
+							_serialStar.ExitCm(continueMode);
 						}
 					);
 			}
@@ -315,8 +315,7 @@ namespace Sellezo.MbStudio
 				if(nudDid.Enabled)
 					ra = new RemoteArgs((ushort)nudDid.Value, (RfOptionsAt)RfOptions, (int)nudTimeout.Value);
 				var config = await Task.Run(() => _serialStar.ReadModuleConfig(ra));
-				var msg = string.Format("'ReadModuleConfig' done\r\n{0}\r\n", config);
-				rtbInOutLog.AppendText(msg);
+				rtbInOutLog.AppendText(string.Format("'ReadModuleConfig' done\r\n{0}\r\n", config));
 			}
 			catch(Exception exc)
 			{
@@ -333,8 +332,7 @@ namespace Sellezo.MbStudio
 				if(nudDid.Enabled)
 					ra = new RemoteArgs((ushort)nudDid.Value, (RfOptionsAt)RfOptions, (int)nudTimeout.Value);
 				var fw = await Task.Run(() => _serialStar.ReadFirmware(ra));
-				var msg = string.Format("'ReadFirmware' done\r\n{0}\r\n", fw);
-				rtbInOutLog.AppendText(msg);
+				rtbInOutLog.AppendText(string.Format("'ReadFirmware' done\r\n{0}\r\n", fw));
 			}
 			catch(Exception exc)
 			{
@@ -351,8 +349,7 @@ namespace Sellezo.MbStudio
 				// remote send mode is selected.
 				var ra = new RemoteArgs((ushort)nudDid.Value, (RfOptionsAt)RfOptions, (int)nudTimeout.Value);
 				var data = await Task.Run(() => _serialStar.ReadIoData(ra));
-				var msg = string.Format("'ReadIoData' (remote) done\r\n{0}\r\n", data);
-				rtbInOutLog.AppendText(msg);
+				rtbInOutLog.AppendText(string.Format("'ReadIoData' (remote) done\r\n{0}\r\n", data));
 			}
 			catch(Exception exc)
 			{
@@ -406,8 +403,7 @@ namespace Sellezo.MbStudio
 			RefreshStatus();
 			try
 			{
-				var delay = (int)nud3PlusDelay.Value;
-				_serialStar.Write3Plus(delay);
+				_serialStar.Write3Plus((int)nud3PlusDelay.Value);
 			}
 			catch(Exception exc)
 			{
@@ -660,16 +656,16 @@ namespace Sellezo.MbStudio
 		private void SendLocalManual(byte fid)
 		{
 			int? param;
-			var at = AtCommand.ParseMnemonic(tbxCommand.Text, out param);
-			tbxCommand.Text = at + param;
+			var mnemonic = AtCommand.ParseMnemonic(tbxCommand.Text, out param);
+			tbxCommand.Text = mnemonic + param;
 			byte[] bytes;
 			// In command mode the request goes out as a plain text line, "AT" + mnemonic +
 			// parameter + CR. In other modes it is sent as a serialized P0x07 frame carrying the
 			// fid.
 			if(_serialStar.InteractiveMode != UartMode.AtCommand)
-				bytes = new P0x07(fid, at, param, param.HasValue ? AtCommand.GetPackLength(at) : 0).Serialize();
+				bytes = new P0x07(fid, mnemonic, param, param.HasValue ? AtCommand.GetPackLength(mnemonic) : 0).Serialize();
 			else
-				bytes = UartBase.Encoding.GetBytes(string.Format("AT{0}{1}\r", at, param));
+				bytes = UartBase.Encoding.GetBytes(string.Format("AT{0}{1}\r", mnemonic, param));
 			_serialStar.Write(bytes);
 		}
 
@@ -681,20 +677,19 @@ namespace Sellezo.MbStudio
 				return;
 			}
 			int? param;
-			var at = AtCommand.ParseMnemonic(tbxCommand.Text, out param);
-			tbxCommand.Text = at + param;
+			var mnemonic = AtCommand.ParseMnemonic(tbxCommand.Text, out param);
+			tbxCommand.Text = mnemonic + param;
 			IPacket packet;
 			// Supervised commands, and commands without a parameter, are sent with no value and a
 			// length of zero.
-			if(AtStaticLibrary.IsSupervised(at) || !param.HasValue)
-				packet = new P0x17(fid, ra.Did, ra.OptionsAt, at, null, 0);
+			if(AtStaticLibrary.IsSupervised(mnemonic) || !param.HasValue)
+				packet = new P0x17(fid, ra.Did, ra.OptionsAt, mnemonic, null, 0);
 			else
 			{
-				var p = new AtConfigParameter(at, param.Value);
-				packet = new P0x17(fid, ra.Did, ra.OptionsAt, at, p.ParamValue, p.PackLength);
+				var p = new AtConfigParameter(mnemonic, param.Value);
+				packet = new P0x17(fid, ra.Did, ra.OptionsAt, mnemonic, p.ParamValue, p.PackLength);
 			}
-			var bytes = packet.Serialize();
-			_serialStar.Write(bytes);
+			_serialStar.Write(packet.Serialize());
 		}
 
 		private void SendDataFrame(byte fid, RemoteArgs ra)
@@ -725,8 +720,7 @@ namespace Sellezo.MbStudio
 					packet = new P0x0F(fid, ra.Did, data);
 					break;
 			}
-			var bytes = packet.Serialize();
-			_serialStar.Write(bytes);
+			_serialStar.Write(packet.Serialize());
 		}
 
 		// override...
