@@ -202,7 +202,7 @@ namespace Sellezo.SerialStarSdk
         {
             switch (id)
             {
-                case 0x53:
+                case VR_PmResponse.S_DUMB_PROJECT_ID:
                     return FwProjectId.SerialStar868;
                 default:
                     throw new ArgumentOutOfRangeException("vr.Project", "Unknown Project ID");

@@ -288,9 +288,9 @@ namespace Sellezo.SerialStarSdk
                     superValue[0] = full[offset + 0x00];
                     break;
 
-                case 9:
-                    superValue = new Byte[9];
-                    Array.Copy(full, offset, superValue, 0, 9);
+                case VR_PmResponse.STRUCT_LENGTH:
+                    superValue = new Byte[VR_PmResponse.STRUCT_LENGTH];
+                    Array.Copy(full, offset, superValue, 0, VR_PmResponse.STRUCT_LENGTH);
                     break;
 
                 default:

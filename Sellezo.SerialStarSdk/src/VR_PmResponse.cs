@@ -49,16 +49,16 @@ namespace Sellezo.SerialStarSdk
 
             // The stamp at offset 5 is copied, so later reuse of data does not change it. Its four
             // bytes fit BuildTimeStamp.Parse at offset 0.
-            Array.Copy(data, offset + 5, pstamp, 0, pstamp.Length);
+            Array.Copy(data, offset + (int)FieldSet.PACKAGED_TS, pstamp, 0, pstamp.Length);
 
             // Argument order follows the FieldSet offsets: descriptor, module, tag, project,
             // version.
             return new VR_PmResponse(
-                data[offset + 0],
-                data[offset + 1],
-                data[offset + 2],
-                data[offset + 3],
-                data[offset + 4],
+                data[offset + (int)FieldSet.DCR_VERSION],
+                data[offset + (int)FieldSet.MODULE_ID],
+                data[offset + (int)FieldSet.TAG_ID],
+                data[offset + (int)FieldSet.PROJECT_ID],
+                data[offset + (int)FieldSet.FW_VERSION],
                 pstamp);
         }
 
