@@ -10,21 +10,21 @@ namespace Sellezo.SerialStarSdk
         /// <summary>
         /// Rows of output power (dbm) and the setting code (tbi) sent for it.
         /// </summary>
-        readonly TxPowerDescriptor[] _txPowerDescriptor;
+        readonly TxPowerDescriptor[] _table;
 
         protected PL_Descriptor(TxPowerDescriptor[] table)
         {
-            this._txPowerDescriptor = table;
+            this._table = table;
         }
 
-        public TxPowerDescriptor[] Table { get { return _txPowerDescriptor; } }
+        public TxPowerDescriptor[] Table { get { return _table; } }
 
         /// <summary>
         /// A value is valid only if it equals some row's tbi. The dbm column is not checked.
         /// </summary>
         public bool WithinRange(int value)
         {
-            return Array.Exists(_txPowerDescriptor, (x) => x.tbi == value);
+            return Array.Exists(_table, (x) => x.tbi == value);
         }
     }
 

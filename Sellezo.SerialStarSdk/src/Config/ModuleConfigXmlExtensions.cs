@@ -65,14 +65,14 @@ namespace Sellezo.SerialStarSdk.Config
 		{
 			foreach (var items in moduleConfig.Items.GroupBy(x => x.Value.Group))
 			{
-				var groupPath = xdoc.Element(ROOT).Element(items.Key.ToString());
+				var groupElement = xdoc.Element(ROOT).Element(items.Key.ToString());
 
 				foreach (var item in items.Select(x => x.Value))
 				{
 					// NumberStyles.None accepts only digits, so signs, hex and inner spaces are
 					// rejected. Trim removes the whitespace the indented writer may leave around
 					// the value.
-					item.ParamValue = int.Parse(groupPath.Element(item.Mnemonic).Value.Trim(), NumberStyles.None);
+					item.ParamValue = int.Parse(groupElement.Element(item.Mnemonic).Value.Trim(), NumberStyles.None);
 				}
 			}
 		}
