@@ -90,6 +90,9 @@ namespace Sellezo.ModuleStandIn
                 try
                 {
                     p.ParamValue = write.Value;
+                    // A written CF is the frequency to use directly: CH 0 ("CF directly").
+                    if (mnemonic == "CF")
+                        Items["CH"].ParamValue = 0;
                     return StatusAtCommand.Ok;
                 }
                 catch (ArgumentOutOfRangeException)
