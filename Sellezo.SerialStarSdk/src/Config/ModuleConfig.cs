@@ -182,8 +182,8 @@ namespace Sellezo.SerialStarSdk.Config
         
         /// <summary>
         /// Exactly one of CH and CF is left out. When CH is above 0 the CF entry is dropped,
-        /// otherwise CH is dropped. The query is lazy, so dirtiness is checked when the result is
-        /// enumerated.
+        /// otherwise CH is dropped and CF stands for it, so a CH changed to 0 counts CF as changed.
+        /// The query is lazy, so dirtiness is checked when the result is enumerated.
         /// </summary>
         internal static IEnumerable<IAtConfigParameter> CloneForWriter(IModuleConfig source, bool onlyChanged)
         {
@@ -195,7 +195,7 @@ namespace Sellezo.SerialStarSdk.Config
             if (onlyChanged)
             {
                 resultItems = source.Items.Values.Where(
-                    (x) => x.Shadow.Dirty && x.Mnemonic != skipped);
+                    (x) => (x.Shadow.Dirty || (x.Mnemonic == "CF" && ch.Shadow.Dirty)) && x.Mnemonic != skipped);
             }
             else
             {

@@ -237,18 +237,25 @@ namespace Sellezo.Tests.Studio
         {
             using (var standIn = new StandIn())
             {
+                OnModule(standIn.Port, "CF", set: 868000000);
                 OnUi(async () =>
                 {
                     _form.NewDefault(FwBoardId.TelvaNix868_30);
                     Find<NumericUpDown>("nudMY").Value = 0x0555;
+                    Find<ComboBox>("cboCH").SelectedIndex = 3;
                     Assert.True(_form.Config.ModuleConfig.Dirty);
 
                     await _form.WriteLocal(standIn.Port, 9600, false, false, "AC", true);
 
                     Assert.Equal("Ready", Status);
                     Assert.False(_form.Config.ModuleConfig.Dirty);
+
+                    // CH 3 changed to "CF directly" alone: CF is written for it.
+                    Find<ComboBox>("cboCH").SelectedIndex = 0;
+                    await _form.WriteLocal(standIn.Port, 9600, false, false, "AC", true);
+                    Assert.Equal("Ready", Status);
                 });
-                Assert.Equal(0x0555, OnModule(standIn.Port, "MY"));
+                Assert.Equal(new[] { 0x0555, 0, 868749756 }, new[] { "MY", "CH", "CF" }.Select(x => OnModule(standIn.Port, x)));
             }
         }
 
